@@ -1,0 +1,8 @@
+    /// <summary>
+    /// Auto is the first member and therefore the default value of this type.
+    /// </summary>
+    public enum KeyHandling {
+        Auto,
+        Process,
+		Ignore
+    };
