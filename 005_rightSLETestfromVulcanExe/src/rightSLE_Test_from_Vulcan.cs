@@ -34,8 +34,8 @@ namespace rightSLE_Test_from_Vulcan.Exe {
         /// </summary>
         public static void SetupRightSLE() {
             solvoVia.SLE.DefaultProcessEnter = solvoVia.KeyHandling.Process;
-            solvoVia.SLE.DefaultProcessArrow = solvoVia.KeyHandling.Skip;
-            solvoVia.SLE.DefaultOverwrite = solvoVia.overwriteBehavior.SetByText;
+            solvoVia.SLE.DefaultProcessArrow = solvoVia.KeyHandling.Ignore;
+            solvoVia.SLE.DefaultOverwrite = solvoVia.overwriteBehavior.Onkey;
         }
         public static void Start() {
             // The runtime must be initialized before the first QOut call, which depends on it.

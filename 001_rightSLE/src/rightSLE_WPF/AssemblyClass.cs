@@ -274,6 +274,109 @@ namespace rightSLE_WPF
         }
 
         /// <summary>
+        /// '9' and '#' are digit positions, '.' the decimal point and ',' a thousands separator, shown
+        /// with the current culture's separators; other template characters are copied. The result is
+        /// as long as the template: right-aligned, rounded to the template's decimals, a minus just
+        /// before the first digit and a separator left of the first digit shown as a blank. A number
+        /// that does not fit gives the template's length in '*'. Without a template the number's own
+        /// text is used. @B left-justifies, @C adds CR after a positive and @X DB after a negative
+        /// number, @Z blanks a zero, @( and @) put a negative number in parentheses.
+        /// </summary>
+        public static string Transform(double nValue, string cPicture)
+        {
+            TransformFunc nPicFunc = TransformFunc.None;
+            string cTemplate = ParsePicture(cPicture, ref nPicFunc);
+            NumberFormatInfo oFormat = NumberFormatInfo.CurrentInfo;
+            int nPoint = cTemplate.IndexOf('.');
+            int nDecimals = 0;
+            for (int i = nPoint + 1; nPoint >= 0 && i < cTemplate.Length; i++)
+            {
+                if (cTemplate[i] == '9' || cTemplate[i] == '#')
+                {
+                    nDecimals++;
+                }
+            }
+            double nNumber = Math.Round(Math.Abs(nValue), nDecimals, MidpointRounding.AwayFromZero);
+            bool lNegative = nValue < 0 && nNumber != 0;
+            bool lParen = lNegative && (nPicFunc & (TransformFunc.ParenLeft | TransformFunc.ParenRight)) != TransformFunc.None;
+            bool lDebit = lNegative && (nPicFunc & TransformFunc.Debit) == TransformFunc.Debit;
+            // The sign goes where the minus would: a parenthesis, nothing with DB, else "-".
+            string cSign = !lNegative || lDebit ? "" : lParen ? "(" : "-";
+            string cResult;
+            if (cTemplate.Length == 0)
+            {
+                cResult = cSign + nNumber.ToString(oFormat);
+            }
+            else
+            {
+                string[] aDigits = nNumber.ToString("F" + nDecimals, CultureInfo.InvariantCulture).Split('.');
+                string cInteger = aDigits[0];
+                char[] aResult = new char[cTemplate.Length];
+                int nIntegerEnd = nPoint >= 0 ? nPoint : cTemplate.Length;
+                int nDigit = cInteger.Length;
+                int nFirst = nIntegerEnd;
+                // The integer part fills from the right; a separator shows only with digits left of it.
+                for (int i = nIntegerEnd - 1; i >= 0; i--)
+                {
+                    char cChar = cTemplate[i];
+                    if ((cChar == '9' || cChar == '#') && nDigit > 0)
+                    {
+                        aResult[i] = cInteger[--nDigit];
+                        nFirst = i;
+                    }
+                    else if (cChar == '9' || cChar == '#')
+                    {
+                        aResult[i] = ' ';
+                    }
+                    else if (cChar == ',')
+                    {
+                        aResult[i] = nDigit > 0 ? oFormat.NumberGroupSeparator[0] : ' ';
+                    }
+                    else
+                    {
+                        aResult[i] = cChar;
+                    }
+                }
+                int nFraction = 0;
+                for (int i = nIntegerEnd; i < cTemplate.Length; i++)
+                {
+                    char cChar = cTemplate[i];
+                    aResult[i] = i == nPoint ? oFormat.NumberDecimalSeparator[0]
+                        : (cChar == '9' || cChar == '#') ? aDigits[1][nFraction++] : cChar;
+                }
+                // A zero integer part may go without a place; any other digit left over, or a sign
+                // without a blank before the first digit, does not fit.
+                bool lFits = (nDigit == 0 || cInteger == "0") && (cSign.Length == 0 || nFirst > 0 && aResult[nFirst - 1] == ' ');
+                if (lFits && cSign.Length > 0)
+                {
+                    aResult[nFirst - 1] = cSign[0];
+                }
+                cResult = lFits ? new string(aResult) : new string('*', cTemplate.Length);
+            }
+            if ((nPicFunc & TransformFunc.ZeroBlank) == TransformFunc.ZeroBlank && nNumber == 0)
+            {
+                cResult = new string(' ', cResult.Length);
+            }
+            if ((nPicFunc & TransformFunc.Left) == TransformFunc.Left)
+            {
+                cResult = cResult.TrimStart().PadRight(cResult.Length);
+            }
+            if (lParen)
+            {
+                cResult += ")";
+            }
+            if (lDebit)
+            {
+                cResult += " DB";
+            }
+            else if (nValue > 0 && (nPicFunc & TransformFunc.Credit) == TransformFunc.Credit)
+            {
+                cResult += " CR";
+            }
+            return cResult;
+        }
+
+        /// <summary>
         /// 'L' prints T or F, 'Y' prints Y or N; only the first of these receives the value. Later
         /// 'L's become spaces and later 'Y's are copied as literal Y.
         /// </summary>
@@ -641,7 +744,7 @@ namespace solvoVia.wpf
     /// The DateFS class.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
-    public class DateFS : PictureSpec
+    public class DateFS : solvoVia.PictureSpec
     {
         public DateFS() : base("D")
         {
@@ -653,7 +756,7 @@ namespace solvoVia.wpf
     /// The IntegerFS class.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
-    public class IntegerFS : PictureSpec
+    public class IntegerFS : solvoVia.PictureSpec
     {
         /// <summary>
         /// Length 10 equals the picture "99,999,999" including its two commas.
@@ -669,7 +772,7 @@ namespace solvoVia.wpf
     /// The LogicFS class.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
-    public class LogicFS : PictureSpec
+    public class LogicFS : solvoVia.PictureSpec
     {
         /// <summary>
         /// The length is ignored for Logic by the checks, but keeps Length at 1 for the field
@@ -685,7 +788,7 @@ namespace solvoVia.wpf
     /// The MoneyFS class.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
-    public class MoneyFS : PictureSpec
+    public class MoneyFS : solvoVia.PictureSpec
     {
         /// <summary>
         /// No picture is set, so Transform builds one from length and decimals.
@@ -700,7 +803,7 @@ namespace solvoVia.wpf
     /// The NumberFS class.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
-    public class NumberFS : PictureSpec
+    public class NumberFS : solvoVia.PictureSpec
     {
         public NumberFS() : base("N", 12, 2)
         {
@@ -714,7 +817,7 @@ namespace solvoVia.wpf
     /// The StringFS class.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
-    public class StringFS : PictureSpec
+    public class StringFS : solvoVia.PictureSpec
     {
         public StringFS(int nLength) : base("C", nLength)
         {

@@ -34,8 +34,11 @@ namespace WindowsFormsApplication1.Exe
 			Module1.__initialize();
 			System.Windows.Forms.Application.EnableVisualStyles();
 			System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
-			// Only Form2 is opened here; Run returns once it closes.
-			System.Windows.Forms.Application.Run(new Form2());
+			// The form named by the first argument (Form1, Form3) is opened, Form2 otherwise; Run
+			// returns once it closes.
+			string[] aArgs = System.Environment.GetCommandLineArgs();
+			string cForm = aArgs.Length > 1 ? aArgs[1] : "";
+			System.Windows.Forms.Application.Run(cForm == "Form1" ? new Form1() : cForm == "Form3" ? new Form3() : (System.Windows.Forms.Form)new Form2());
 			int ret;
 			ret = default(int);
 			System.GC.Collect();

@@ -25,6 +25,16 @@ namespace rightSLE
 		private Functions()
 		{
 		}
+		/// <summary>
+		/// The library's start-up, which a program calls before it makes its first field: the
+		/// fields' default key and overwrite settings take the library's own values.
+		/// </summary>
+		public static void __n9f7b49565799606c48825301()
+		{
+			solvoVia.SLE.DefaultProcessEnter = solvoVia.KeyHandling.Auto;
+			solvoVia.SLE.DefaultProcessArrow = solvoVia.KeyHandling.Auto;
+			solvoVia.SLE.DefaultOverwrite = solvoVia.overwriteBehavior.Auto;
+		}
 		public static System.DateTime DateDec(System.DateTime dDate,ushort wValue)
 		{
 			System.DateTime __functionResult = new System.DateTime();

@@ -26,6 +26,28 @@ namespace rightSLE
             Upper = 0x200,
             None = 0
         }
+
+        /// <summary>
+        /// A window rectangle in pixels, laid out as the Windows API's RECT.
+        /// </summary>
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        public struct winRect
+        {
+            public int Left;
+            public int Top;
+            public int Right;
+            public int Bottom;
+        }
+
+        /// <summary>
+        /// A point in pixels, laid out as the Windows API's POINT.
+        /// </summary>
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        public struct winPoint
+        {
+            public int x;
+            public int y;
+        }
     }
 }
 

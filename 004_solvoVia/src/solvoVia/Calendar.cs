@@ -89,7 +89,7 @@ namespace solvoVia
 	                    {
 	                        if (this.lHolidayRightclick)
 	                        {
-	                            rightSLE.Functions.RunDynamicMethod(this.Owner,
+	                            global::rightSLE.Functions.RunDynamicMethod(this.Owner,
 	                                                        "onHolidayDateRightClick", new object[] { dMouseDate.ToString() });
 	                        }
 	                    }
@@ -117,7 +117,7 @@ namespace solvoVia
 	        	// 0x1D is 29: this flags 29 February. It becomes the 28th in a non-leap target
 	        	// year, because DateTime would reject that date.
 	        	bool     lFeb28 = iMonth == 2 && iDay == 0x1D;
-	        	if (rightSLE.Functions.IsLeapYear(iYear + n))
+	        	if (global::rightSLE.Functions.IsLeapYear(iYear + n))
 	        	{
 	            	dTemp = new DateTime(iYear + n, this.dCurrent.Month, this.dCurrent.Day);
 	        	}
@@ -278,8 +278,8 @@ namespace solvoVia
 	        	{
 	            	// A value in a different month or year than the displayed grid needs a full
 	            	// repaint. Otherwise only the highlight moves.
-	            	if ((value > rightSLE.Functions.LastDayofMonth(value)) ||
-	                	(value < rightSLE.Functions.FirstDayofMonth(value)) ||
+	            	if ((value > global::rightSLE.Functions.LastDayofMonth(value)) ||
+	                	(value < global::rightSLE.Functions.FirstDayofMonth(value)) ||
 	                	(value.Year != this.iYear) ||
 	                	(value.Month != this.iMonth))
 	            	{
@@ -355,13 +355,13 @@ namespace solvoVia
 	                    {
 	                        // MonthRect and YearRect are set during the last DrawDays, so these
 	                        // tests rely on at least one paint having happened.
-	                        if (rightSLE.Functions.PointInSide(ref rMonthRect, x, y))
+	                        if (global::rightSLE.Functions.PointInSide(ref rMonthRect, x, y))
 	                        {
 	                            key.EditMonth();
 	                        }
 	                        else
 	                        {
-	                            if (rightSLE.Functions.PointInSide(ref rYearRect, x, y))
+	                            if (global::rightSLE.Functions.PointInSide(ref rYearRect, x, y))
 	                            {
 	                                key.EditYear();
 	                            }
@@ -388,8 +388,8 @@ namespace solvoVia
 
 	                    // Cells showing dates of a neighbouring month cannot be selected. Only
 	                    // days inside the displayed month move the highlight.
-	                    if ((dDay <= rightSLE.Functions.LastDayofMonth(dCurrentDate)) &&
-	                        (dDay >= rightSLE.Functions.FirstDayofMonth(dCurrentDate)))
+	                    if ((dDay <= global::rightSLE.Functions.LastDayofMonth(dCurrentDate)) &&
+	                        (dDay >= global::rightSLE.Functions.FirstDayofMonth(dCurrentDate)))
 	                    {
 	                        CurrentHandle = this.Handle;
 	                        this.oGraphics = Graphics.FromHwnd(CurrentHandle);
@@ -438,20 +438,25 @@ namespace solvoVia
 	    	this.liRight = this.liLeft + this.liWidth;
 	    	this.liHeight = (this.liBottom - this.liTop) / 6 * 6;
 	    	this.liBottom = this.liTop + this.liHeight;
-	    	this.dCurrent = DateTime.Today;
-	    	this.dNewDate = DateTime.Today;
-	    	this.iYear = DateTime.Today.Year;
-	    	this.iMonth = DateTime.Today.Month;
+	    	// A date already given, as a designer's CurrentDate, is kept; otherwise the calendar opens
+	    	// on today.
+	    	if (this.dCurrent == DateTime.MinValue)
+	    	{
+	        	this.dCurrent = DateTime.Today;
+	        	this.dNewDate = DateTime.Today;
+	        	this.iYear = DateTime.Today.Year;
+	        	this.iMonth = DateTime.Today.Month;
+	    	}
 	    	// The owner opts in to each notification by defining a method with this exact name.
-	    	if (rightSLE.Functions.CheckMethod(this.Owner, "onMonthYearMove") )
+	    	if (global::rightSLE.Functions.CheckMethod(this.Owner, "onMonthYearMove") )
 	    	{
 	        	this.lMonthCallback = true;
 	    	}
-	    	if (rightSLE.Functions.CheckMethod(this.Owner, "onHolidayDateRightClick"))
+	    	if (global::rightSLE.Functions.CheckMethod(this.Owner, "onHolidayDateRightClick"))
 	    	{
 	        	this.lHolidayRightclick = true;
 	    	}
-	    	if (rightSLE.Functions.CheckMethod(this.Owner, "onDayMove"))
+	    	if (global::rightSLE.Functions.CheckMethod(this.Owner, "onDayMove"))
 	    	{
 	        	this.lDayCallback = true;
 	    	}
@@ -480,13 +485,13 @@ namespace solvoVia
                    		}
                		}
 
-               		if ((dClickedDate <= rightSLE.Functions.LastDayofMonth(dCurrentDate)) &&
-                   		(dClickedDate >= rightSLE.Functions.FirstDayofMonth(dCurrentDate)))
+               		if ((dClickedDate <= global::rightSLE.Functions.LastDayofMonth(dCurrentDate)) &&
+                   		(dClickedDate >= global::rightSLE.Functions.FirstDayofMonth(dCurrentDate)))
                		{
-                   		if (rightSLE.Functions.CheckMethod(this.Owner, "dateSelected"))
+                   		if (global::rightSLE.Functions.CheckMethod(this.Owner, "dateSelected"))
                    		{
                        		// the client has subclassed this method so let him use it
-                       		rightSLE.Functions.RunDynamicMethod(this.Owner, "dateSelected", new object[] { this.dCurrent });
+                       		global::rightSLE.Functions.RunDynamicMethod(this.Owner, "dateSelected", new object[] { this.dCurrent });
                    		}
                    		fForm.Close();
                		}
@@ -591,13 +596,13 @@ namespace solvoVia
 
 	            oFormat = new StringFormat();
 	            oFormat.Alignment = StringAlignment.Center;
-	            dFirstDay = rightSLE.Functions.FirstDayofMonth(dCurrent);
-	            dLastDay = rightSLE.Functions.LastDayofMonth(dCurrent);
+	            dFirstDay = global::rightSLE.Functions.FirstDayofMonth(dCurrent);
+	            dLastDay = global::rightSLE.Functions.LastDayofMonth(dCurrent);
 	            // The owner is notified on every full grid paint, not only when the month actually
 	            // changes.
 	            if (this.lMonthCallback)
 	            {
-	                rightSLE.Functions.RunDynamicMethod(this.Owner, "onMonthYearMove", new object[] { this.dCurrent });
+	                global::rightSLE.Functions.RunDynamicMethod(this.Owner, "onMonthYearMove", new object[] { this.dCurrent });
 	            }
 
 	            winRect rHeader = new winRect();
@@ -980,6 +985,14 @@ namespace solvoVia
 	        	uint dayFirstDay = this.dwFirstDayoftheWeek;
 	        	return dayFirstDay;
 	    	}
+	    	set
+	    	{
+	        	// Only 1 (Sunday) to 7 name a weekday; any other value keeps the current first day.
+	        	if (value >= 1u && value <= 7u)
+	        	{
+	            	this.dwFirstDayoftheWeek = value;
+	        	}
+	    	}
 		}
 
       	public void EditYear()
@@ -1044,7 +1057,7 @@ namespace solvoVia
 	        // The owner is notified every time the highlight is drawn, including on every paint.
 	        if (this.lDayCallback)
 	        {
-	            rightSLE.Functions.RunDynamicMethod(this.Owner, "onDayMove", new object[] { this.dCurrent });
+	            global::rightSLE.Functions.RunDynamicMethod(this.Owner, "onDayMove", new object[] { this.dCurrent });
 	        }
 	        newCol = this.CurrentColumnNumber;
 	        newRow = this.CurrentRowNumber;
@@ -1169,7 +1182,7 @@ namespace solvoVia
         	Calendar key = this;
         	try
         	{
-            	DateTime dTemp = rightSLE.Functions.FirstDayofMonth(this.dCurrent);
+            	DateTime dTemp = global::rightSLE.Functions.FirstDayofMonth(this.dCurrent);
 
             	if (!VulcanRTFuncs.Functions.Empty(oDateRange))
             	{
@@ -1203,7 +1216,7 @@ namespace solvoVia
         	Calendar key = this;
         	try
         	{
-            	DateTime dTemp = rightSLE.Functions.LastDayofMonth(this.dCurrent);
+            	DateTime dTemp = global::rightSLE.Functions.LastDayofMonth(this.dCurrent);
 
             	if (!VulcanRTFuncs.Functions.Empty(oDateRange))
             	{
@@ -1241,8 +1254,8 @@ namespace solvoVia
             }
             	// Leaving the displayed month needs a full repaint of the grid. Staying inside it
             	// only swaps the highlight on the two cells.
-            	if ((dTemp > rightSLE.Functions.LastDayofMonth(dCurrent)) ||
-                (dTemp < rightSLE.Functions.FirstDayofMonth(dCurrent)))
+            	if ((dTemp > global::rightSLE.Functions.LastDayofMonth(dCurrent)) ||
+                (dTemp < global::rightSLE.Functions.FirstDayofMonth(dCurrent)))
             	{
                 	this.dCurrent = dTemp;
 
@@ -1357,7 +1370,7 @@ namespace solvoVia
 	    	{
 	        	Calendar key = this;
 	        	int nRow;
-	        	DateTime dFirstDayOfCurrentMonth = rightSLE.Functions.FirstDayofMonth(this.dCurrent);
+	        	DateTime dFirstDayOfCurrentMonth = global::rightSLE.Functions.FirstDayofMonth(this.dCurrent);
 	        	int      nFirstDayInCurrentMonth = key.CastDate2Column(dFirstDayOfCurrentMonth);
 	        	// This is the zero-based cell index of the day, divided into weeks, counted from
 	        	// row 1. Example: the first day is in column 3. Day 5 gives (5+3-2)/7+1 = 1. Day 6
@@ -1391,8 +1404,9 @@ namespace solvoVia
 	    	set
 	    	{
 	        	this.oDateRange = value;
-	        	// When a range is assigned, a current date outside it is moved to the range's Max.
-	        	if (this.CurrentDate < this.oDateRange.Min || this.CurrentDate > this.oDateRange.Max)
+	        	// When a range is assigned, a current date outside it is moved to the range's Max; null
+	        	// removes the range.
+	        	if (value != null && (this.CurrentDate < this.oDateRange.Min || this.CurrentDate > this.oDateRange.Max))
 	        	{
 	            	this.CurrentDate = this.oDateRange.Max;
 	        	}

@@ -12,6 +12,11 @@ namespace solvoVia
 	/// </summary>
 	[StructLayout(LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]public class calcSLE : rightSLE
 	{
+		public calcSLE()
+		{
+			this.MouseDoubleClick += new MouseEventHandler(HandleMouseDoubleClick);
+			this.ContextMenu.MenuItems.Add(rightSLEStrings.Calculator, new EventHandler(calcSLEMenuClick));
+		}
 		/// <summary>
 		/// Menu items are matched by their caption, ignoring case; any exception, including a
 		/// sender that is not a MenuItem, is swallowed.
@@ -96,6 +101,12 @@ namespace solvoVia
 	/// </summary>
 	[StructLayout(LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]public class dateSLE : rightSLE
 	{
+		public dateSLE()
+		{
+			this.MouseDoubleClick += new MouseEventHandler(HandleMouseDoubleClick);
+			this.ContextMenu.MenuItems.Add(rightSLEStrings.Today, new EventHandler(dateSLEMenuClick));
+			this.ContextMenu.MenuItems.Add(rightSLEStrings.Calendar, new EventHandler(dateSLEMenuClick));
+		}
 		public void dateSLEMenuClick(object o,System.EventArgs e)
 		{
 			try
@@ -350,9 +361,8 @@ namespace solvoVia
 					System.Collections.ArrayList aHoliday = null;
 					object[] aArgs = {dNewDate};
 					aHoliday = (System.Collections.ArrayList) global::rightSLE.Functions.RunDynamicMethod(oOwner,"onDayMove",aArgs);
-					// A null result throws here and is shown in the message box; onMonthYearMove
-					// checks for null instead.
-					if (aHoliday.Count > 0)
+					// A null result, as from a method that returns nothing, leaves the holidays.
+					if (aHoliday != null && aHoliday.Count > 0)
 					{
 						oCalendar.Holiday = aHoliday;
 					}
@@ -382,7 +392,7 @@ namespace solvoVia
 					pPoint.X = pPoint.X + pSize.Width;
 				}
 				oCalendar.InitDate = dInit;
-				oCalendar.FirstDayoftheweek = oDateSLE.FirstDayoftheWeek;
+				oCalendar.FirstDayOfWeek = oDateSLE.FirstDayoftheWeek;
 				if (VulcanRTFuncs.Functions.IsAccess(oDateSLE, "DATERANGE") && oDateSLE.DateRange != null)
 				{
 					oCalendar.DateRange = oDateSLE.DateRange;
