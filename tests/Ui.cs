@@ -49,6 +49,20 @@ public static class Ui
         }
     }
 
+    /// <summary>Real input from the desktop, through xdotool; the program then handles it.</summary>
+    public static void Desktop(string xdotool)
+    {
+        using (var tool = System.Diagnostics.Process.Start("xdotool", xdotool))
+        {
+            tool.WaitForExit();
+        }
+        for (int i = 0; i < 20; i++)
+        {
+            Pump();
+            System.Threading.Thread.Sleep(25);
+        }
+    }
+
     public static void Pump()
     {
         for (int i = 0; i < 5; i++)
