@@ -127,7 +127,7 @@ namespace VulcanRTFuncs
 
         private static string StrOf(double n, int nLength, int nDecs)
         {
-            string c = Math.Round(n, nDecs, MidpointRounding.AwayFromZero).ToString("F" + nDecs, CultureInfo.InvariantCulture);
+            string c = Math.Round(n, Math.Min(nDecs, 15), MidpointRounding.AwayFromZero).ToString("F" + nDecs, CultureInfo.InvariantCulture);
             return c.Length > nLength ? new string('*', nLength) : c.PadLeft(nLength);
         }
 

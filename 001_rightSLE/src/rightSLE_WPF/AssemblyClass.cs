@@ -296,7 +296,7 @@ namespace rightSLE_WPF
                     nDecimals++;
                 }
             }
-            double nNumber = Math.Round(Math.Abs(nValue), nDecimals, MidpointRounding.AwayFromZero);
+            double nNumber = cTemplate.Length == 0 ? Math.Abs(nValue) : Math.Round(Math.Abs(nValue), nDecimals, MidpointRounding.AwayFromZero);
             bool lNegative = nValue < 0 && nNumber != 0;
             bool lParen = lNegative && (nPicFunc & (TransformFunc.ParenLeft | TransformFunc.ParenRight)) != TransformFunc.None;
             bool lDebit = lNegative && (nPicFunc & TransformFunc.Debit) == TransformFunc.Debit;

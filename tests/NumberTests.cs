@@ -1,0 +1,72 @@
+namespace Tests
+{
+    using System.Windows.Forms;
+    using solvoVia;
+    using Xunit;
+
+    /// <summary>Numbers through a picture: rightSLE_WPF.Functions.Transform(double, string) and numeric fields.</summary>
+    public class NumberTests
+    {
+        public NumberTests()
+        {
+            Ui.Start();
+        }
+
+        [Theory]
+        [InlineData(1234.5, "9,999,999.99", "    1,234.50")]
+        [InlineData(-12.5, "999.99", "-12.50")]
+        [InlineData(0.5, "999.99", "  0.50")]
+        [InlineData(2.345, "999.99", "  2.35")]
+        [InlineData(1234567, "9,999,999", "1,234,567")]
+        [InlineData(12345, "999", "***")]
+        [InlineData(-123.5, "999.99", "******")]
+        [InlineData(0, "@Z 999.99", "      ")]
+        [InlineData(5, "@C 999", "  5 CR")]
+        [InlineData(-5, "@C 999", " -5")]
+        [InlineData(-5, "@X 999", "  5 DB")]
+        [InlineData(-12.5, "@( 999.99", "(12.50)")]
+        [InlineData(12.5, "@) 999.99", " 12.50")]
+        [InlineData(12.5, "@B 999.99", "12.50 ")]
+        [InlineData(1234, "@R 99-99", "12-34")]
+        [InlineData(12.5, "", "12.5")]
+        [InlineData(-12.5, "@(", "(12.5)")]
+        public void Transform_LaysANumberOutThroughThePicture(double number, string picture, string expected)
+        {
+            Assert.Equal(expected, rightSLE_WPF.Functions.Transform(number, picture));
+        }
+
+        [Fact]
+        public void NumericField_ShowsItsValueAndTakesDigitsDecimalKeyMinusAndBackspace()
+        {
+            var field = new rightSLE { Type = SLEType.Numeric, Picture = "999.99" };
+            Assert.Equal("  0.00", field.Text);
+            field.Value = 12.5;
+            Assert.Equal(" 12.50", field.Text);
+            Assert.Equal(12.5, (double)field.Value);
+
+            field.Text = "";
+            Ui.Type(field, "123");
+            Assert.Equal("123.00", field.Text);
+            Ui.Press(field, Keys.OemPeriod, '.');
+            Ui.Type(field, "45");
+            Assert.Equal("123.45", field.Text);
+            Ui.Press(field, Keys.Back);
+            Assert.Equal(123.4, (double)field.Value);
+
+            field.Text = "";
+            Ui.Type(field, "12-");
+            Assert.Equal("-12.00", field.Text);
+            Assert.Equal(-12.0, (double)field.Value);
+        }
+
+        [Fact]
+        public void NumberFS_FieldShowsItsValueWithGroupSeparators()
+        {
+            var field = new rightSLE { FieldSpec = "NumberFS" };
+            Assert.Equal("        0.00", field.Text);
+            field.Value = 1234.5;
+            Assert.Equal("    1,234.50", field.Text);
+            Assert.Equal(1234.5, (double)field.Value);
+        }
+    }
+}
