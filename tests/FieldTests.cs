@@ -15,20 +15,6 @@ namespace Tests
             Ui.Start();
         }
 
-        private static Form Holding(params Control[] controls)
-        {
-            var form = new Form { ClientSize = new Size(400, 300) };
-            for (int i = 0; i < controls.Length; i++)
-            {
-                controls[i].Location = new Point(10, 10 + 40 * i);
-                controls[i].TabIndex = i;
-                form.Controls.Add(controls[i]);
-            }
-            form.Show();
-            Ui.Pump();
-            return form;
-        }
-
         [Fact]
         public void Program002_PhoneFieldTypesThroughItsMaskAndRefusesLetters()
         {
@@ -150,7 +136,7 @@ namespace Tests
         {
             var field = new rightSLE();
             var next = new Button();
-            using (Form form = Holding(field, next))
+            using (Form form = Ui.Holding(field, next))
             {
                 SLE.DefaultProcessArrow = KeyHandling.Ignore;
                 Assert.Equal(KeyHandling.Ignore, field.EffectiveProcessArrow);
@@ -184,7 +170,7 @@ namespace Tests
         {
             var field = new rightSLE();
             var next = new Button();
-            using (Form form = Holding(field, next))
+            using (Form form = Ui.Holding(field, next))
             {
                 char seen = ' ';
                 field.KeyPress += (o, e) => seen = e.KeyChar;
@@ -207,7 +193,7 @@ namespace Tests
         {
             var field = new rightSLE { Picture = "@R (999) 999-9999", AutoFocusChange = true };
             var next = new Button();
-            using (Form form = Holding(field, next))
+            using (Form form = Ui.Holding(field, next))
             {
                 field.Focus();
                 Ui.Pump();
@@ -234,7 +220,7 @@ namespace Tests
             }
             field.Text = text;
             var other = new TextBox();
-            using (Holding(other, field))
+            using (Ui.Holding(other, field))
             {
                 field.Focus();
                 Ui.Pump();
@@ -248,7 +234,7 @@ namespace Tests
         {
             var field = new rightSLE { Text = "abcdef", selectionOnFocus = focusBehavior.RememberLast };
             var other = new TextBox();
-            using (Holding(field, other))
+            using (Ui.Holding(field, other))
             {
                 field.Focus();
                 Ui.Pump();
@@ -288,7 +274,7 @@ namespace Tests
         public void Menu_CutPasteAndUndoSendTheTextThroughTheMaskAgain()
         {
             var field = new rightSLE { Picture = "@R (999) 999-9999" };
-            using (Holding(field))
+            using (Ui.Holding(field))
             {
                 MenuItem Item(string caption) => Array.Find(field.ContextMenu.MenuItems.Cast<MenuItem>().ToArray(), m => m.Text == caption);
                 Clipboard.SetText("5551234567");
@@ -307,7 +293,7 @@ namespace Tests
         public void Button_SitsBesideTheFieldWithoutTabStopAndFollowsEnabledAndVisible()
         {
             var field = new pbCalcSLE { Size = new Size(100, 20) };
-            using (Form form = Holding(field))
+            using (Form form = Ui.Holding(field))
             {
                 var button = Ui.Field<SLEButton>(field, "oPB");
                 Assert.Same(form, button.Parent);
@@ -327,7 +313,7 @@ namespace Tests
         public void SetOrigin_PlacesAPopupBelowTheFieldOrAboveWhereThereIsNoRoom()
         {
             var field = new rightSLE { Size = new Size(100, 20) };
-            using (Form form = Holding(field))
+            using (Form form = Ui.Holding(field))
             using (var popup = new Form { Size = new Size(200, 150) })
             {
                 Rectangle onScreen = form.RectangleToScreen(field.Bounds);

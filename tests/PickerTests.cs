@@ -18,20 +18,10 @@ namespace Tests
             Ui.Start();
         }
 
-        private static Form Holding(Control field)
-        {
-            var form = new Form { ClientSize = new Size(400, 300) };
-            field.Location = new Point(20, 20);
-            form.Controls.Add(field);
-            form.Show();
-            Ui.Pump();
-            return form;
-        }
-
         private static Calendar Shown(DateTime day)
         {
             var calendar = new Calendar { Size = new Size(227, 140) };
-            Holding(calendar);
+            Ui.Holding(calendar);
             calendar.InitDate = day;
             Ui.Pump();
             return calendar;
@@ -270,7 +260,7 @@ namespace Tests
         public void CalcField_OpensTheCalculatorWithItsNumberAndSaveWritesTheResultQuitLeavesIt()
         {
             var field = new pbCalcSLE { Type = SLEType.Numeric, Picture = "999.99", Size = new Size(100, 20) };
-            using (Form form = Holding(field))
+            using (Form form = Ui.Holding(field))
             {
                 field.Value = 12;
                 Ui.Modal<dlgPopupCalc>(Ui.Field<SLEButton>(field, "oPB").PerformClick, d =>
@@ -341,7 +331,7 @@ namespace Tests
             string chosen = Path.Combine(folder, "rightSLE-chosen.txt");
             File.WriteAllText(chosen, "");
             var open = new pbFileSLE { Title = "Pick one", Filter = "Text (*.txt)|*.txt", InitialDirectory = folder, Size = new Size(100, 20) };
-            using (Holding(open))
+            using (Ui.Holding(open))
             {
                 Ui.Modal<Form>(Ui.Field<SLEButton>(open, "oPB").PerformClick, d =>
                 {
@@ -356,7 +346,7 @@ namespace Tests
                 Assert.Equal(chosen, open.Text);
             }
             var save = new FileSLE { DialogType = FileType.SaveDialog };
-            using (Holding(save))
+            using (Ui.Holding(save))
             {
                 string target = Path.Combine(folder, "rightSLE-saved.txt");
                 Ui.Modal<Form>(() => Ui.Mouse(save, "OnMouseDoubleClick", new Point(5, 5), MouseButtons.Left, 2), d =>
@@ -375,7 +365,7 @@ namespace Tests
         {
             string folder = Path.GetTempPath().TrimEnd('/');
             var field = new pbFolderSLE { Title = "Where", Size = new Size(100, 20) };
-            using (Holding(field))
+            using (Ui.Holding(field))
             {
                 Ui.Modal<Form>(Ui.Field<SLEButton>(field, "oPB").PerformClick, d =>
                 {

@@ -24,6 +24,21 @@ public static class Ui
         VulcanRTFuncs.Functions.__n9f7b49565799606c48825301();
     }
 
+    /// <summary>A form holding the controls one below the other, shown.</summary>
+    public static Form Holding(params Control[] controls)
+    {
+        var form = new Form { ClientSize = new Size(400, 300) };
+        for (int i = 0; i < controls.Length; i++)
+        {
+            controls[i].Location = new Point(10, 10 + 40 * i);
+            controls[i].TabIndex = i;
+            form.Controls.Add(controls[i]);
+        }
+        form.Show();
+        Pump();
+        return form;
+    }
+
     /// <summary>A field of the object, declared in its class or a base class.</summary>
     public static T Field<T>(object o, string name)
     {
