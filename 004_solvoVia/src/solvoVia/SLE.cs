@@ -122,7 +122,7 @@ namespace solvoVia
                 {
                     return oFieldSpec.Val(Text);
                 }
-                return oEditString == null ? Text : Functions.Unformat(Text, oEditString.Picture, TypeLetter(oEditString.Type));
+                return oEditString == null ? Text : Unmasked();
             }
             set
             {
@@ -177,8 +177,11 @@ namespace solvoVia
             BuildMask();
         }
 
-        // "CCNDL" holds the Unformat type letter at the index of each SLEType (Auto edits as Character).
-        private static string TypeLetter(SLEType nSLEType) => "CCNDL"[(int)nSLEType].ToString();
+        /// <summary>
+        /// The text unformatted by the mask's picture and type ("CCNDL" holds the Unformat type letter at
+        /// the index of each SLEType; Auto edits as Character).
+        /// </summary>
+        private __Usual Unmasked() => Functions.Unformat(Text, oEditString.Picture, "CCNDL"[(int)oEditString.Type].ToString());
 
         private void Masked(Action oAction)
         {
@@ -224,7 +227,7 @@ namespace solvoVia
                 }
             }
             string cKeep = oEditString == null ? Text
-                : oEditString.IsEmpty ? "" : Functions.Unformat(Text, oEditString.Picture, TypeLetter(oEditString.Type)).ToString();
+                : oEditString.IsEmpty ? "" : Unmasked().ToString();
             if (string.IsNullOrEmpty(cPic))
             {
                 oEditString = null;
