@@ -64,6 +64,10 @@ namespace Tests
             Assert.Equal("Jordan".PadRight(50), caps.Transform("jordan"));
             Assert.Equal("abc", caps.Val("abc").ToString().TrimEnd());
             Assert.Equal("", new PictureSpec(SLEType.Character, 10).Transform(null));
+            Assert.Equal("1,234,567.89", new solvoVia.wpf.NumberFS().Transform("1234567.891"));
+            Assert.Equal("  1234.50", new PictureSpec("N", 9, 2).Transform("1234.5"));
+            Assert.Equal("   12.50", new solvoVia.wpf.MoneyFS(8, 2).Transform("12.5"));
+            Assert.Equal("123456", new solvoVia.wpf.MoneyFS(6, 2).Transform("123456"));
             Assert.Equal(1234.5, (double)new solvoVia.wpf.NumberFS().Val("    1,234.50"));
             Assert.Equal(-12.5, (double)new PictureSpec("N", 6, 2).Val("-12.50"));
             Assert.Equal(new DateTime(2026, 12, 25), (DateTime)new solvoVia.wpf.DateFS().Val("12/25/2026"));

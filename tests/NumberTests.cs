@@ -57,6 +57,29 @@ namespace Tests
             Ui.Type(field, "12-");
             Assert.Equal("-12.00", field.Text);
             Assert.Equal(-12.0, (double)field.Value);
+
+            var grouped = new rightSLE { Type = SLEType.Numeric, Picture = "99,999.99" };
+            grouped.Select(grouped.Text.Length, 0); // where a click past the text puts the caret
+            Ui.Type(grouped, "1234.5");
+            Assert.Equal(" 1,234.50", grouped.Text);
+        }
+
+        [Fact]
+        public void IntegerField_TakesDigitsInPlaceOfItsZero()
+        {
+            var field = new rightSLE { FieldSpec = "IntegerFS" };
+            var plain = new rightSLE { Type = SLEType.Numeric, Picture = "999" };
+            using (Ui.Holding(new TextBox(), field, plain))
+            {
+                SendKeys.SendWait("{TAB}");
+                Ui.Type(field, "98");
+                Assert.Equal("        98", field.Text);
+                field.Text = "";
+                Ui.Type(field, "98765432");
+                Assert.Equal("98,765,432", field.Text);
+                Ui.Type(plain, "98");
+                Assert.Equal(" 98", plain.Text);
+            }
         }
 
         [Fact]
@@ -67,6 +90,10 @@ namespace Tests
             field.Value = 1234.5;
             Assert.Equal("    1,234.50", field.Text);
             Assert.Equal(1234.5, (double)field.Value);
+            field.Text = "";
+            Ui.Type(field, "1234567.891");
+            Assert.Equal("1,234,567.89", field.Text);
+            Assert.Equal(1234567.89, (double)field.Value);
         }
     }
 }

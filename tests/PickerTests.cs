@@ -267,21 +267,21 @@ namespace Tests
                 {
                     Ui.Below(form.RectangleToScreen(field.Bounds), d);
                     Assert.Equal("12.00", Ui.Field<TextBox>(d, "txtCalcSLE").Text);
-                    foreach (string key in new[] { "BPlus", "B3", "B0", "BEquals" })
+                    foreach (string key in new[] { "BPlusMinus", "BPlus", "B3", "BEquals" })
                     {
                         Ui.Field<Button>(d, key).PerformClick();
                     }
-                    Assert.Equal("42.", Ui.Field<TextBox>(d, "txtCalcSLE").Text);
+                    Assert.Equal("-9.", Ui.Field<TextBox>(d, "txtCalcSLE").Text);
                     Ui.Field<Button>(d, "SaveExitButton").PerformClick();
                 });
-                Assert.Equal(" 42.00", field.Text);
-                Assert.Equal(42.0, (double)field.Value);
+                Assert.Equal(" -9.00", field.Text);
+                Assert.Equal(-9.0, (double)field.Value);
                 Ui.Modal<dlgPopupCalc>(() => Ui.Mouse(field, "OnMouseDoubleClick", new Point(5, 5), MouseButtons.Left, 2), d =>
                 {
                     Ui.Field<Button>(d, "B7").PerformClick();
                     Ui.Field<Button>(d, "QuitButton").PerformClick();
                 });
-                Assert.Equal(" 42.00", field.Text);
+                Assert.Equal(" -9.00", field.Text);
                 Ui.Modal<dlgPopupCalc>(Ui.Menu(field, rightSLEStrings.Calculator).PerformClick, d => Ui.Field<Button>(d, "QuitButton").PerformClick());
             }
         }

@@ -608,13 +608,13 @@ namespace solvoVia.wpf
                 {
                     if (nDecimals == 0)
                     {
-                        cResult = rightSLE_WPF.Functions.Transform(cValue, VulcanRTFuncs.Functions.Replicate("9", (uint)nLength));
+                        cResult = rightSLE_WPF.Functions.Transform(VulcanRTFuncs.Functions.Val(cValue), VulcanRTFuncs.Functions.Replicate("9", (uint)nLength));
                     }
                     else
                     {
                         // One position of the length is the decimal point: length 10 with 2
                         // decimals gives "999999.99".
-                        cResult = rightSLE_WPF.Functions.Transform(cValue, string.Concat(VulcanRTFuncs.Functions.Replicate("9", (uint)(nLength - nDecimals - 1)), ".", VulcanRTFuncs.Functions.Replicate("9", (uint)nDecimals)));
+                        cResult = rightSLE_WPF.Functions.Transform(VulcanRTFuncs.Functions.Val(cValue), string.Concat(VulcanRTFuncs.Functions.Replicate("9", (uint)(nLength - nDecimals - 1)), ".", VulcanRTFuncs.Functions.Replicate("9", (uint)nDecimals)));
                     }
                     // A leading '*' marks an overflowed result; the value is then shown as text if
                     // it fits in the field length, after trimming spaces if needed.
@@ -650,7 +650,7 @@ namespace solvoVia.wpf
             }
             else
             {
-                cResult = rightSLE_WPF.Functions.Transform(cValue, cPicture);
+                cResult = nSLEType == SLEType.Numeric ? rightSLE_WPF.Functions.Transform(VulcanRTFuncs.Functions.Val(cValue), cPicture) : rightSLE_WPF.Functions.Transform(cValue, cPicture);
             }
             return cResult;
         }

@@ -234,7 +234,7 @@ namespace solvoVia
                 Masked(() => Text = cKeep);
                 return;
             }
-            Masked(() => oEditString = new EditMask(this, cPic, nMaskType, EffectiveOverwrite, cDefaultTemplate, nScrlMode));
+            Masked(() => oEditString = new EditMask(this, cPic, nMaskType, EffectiveOverwrite, cDefaultTemplate, nScrlMode == scrlModeBehavior.Auto ? scrlModeBehavior.Full : nScrlMode));
             if (cKeep.Trim().Length > 0)
             {
                 Text = cKeep;
@@ -578,13 +578,14 @@ namespace solvoVia
         }
 
         /// <summary>
-        /// Keeps the digits and the decimal separator of the text.
+        /// Keeps a leading minus, the digits and the decimal separator of the text.
         /// </summary>
         public string RemoveFormatting(string cText)
         {
+            string cSign = cText.TrimStart().StartsWith("-") ? "-" : "";
             if (oEditString != null)
             {
-                return oEditString.RemoveFormatting(cText);
+                return cSign + oEditString.RemoveFormatting(cText);
             }
             string cDecSep = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
             System.Text.StringBuilder oResult = new System.Text.StringBuilder();
@@ -595,7 +596,7 @@ namespace solvoVia
                     oResult.Append(c);
                 }
             }
-            return oResult.ToString();
+            return cSign + oResult.ToString();
         }
     }
 }

@@ -150,13 +150,13 @@ namespace solvoVia {
 					{
 						// With no decimals every position is a digit: length 5 gives the mask
 						// "99999".
-						cPic = global::rightSLE.Functions.Transform(cValue, (Functions.Replicate("9",(uint)nLength)));
+						cPic = rightSLE_WPF.Functions.Transform(Functions.Val(cValue), (Functions.Replicate("9",(uint)nLength)));
 					}
 					else
 					{
 						// The integer part takes the length minus the decimals and one place for
 						// the point: length 8 with 2 decimals gives "99999.99".
-						cPic = global::rightSLE.Functions.Transform(cValue, (Functions.Replicate("9",(uint)(nLength - nDecimals - 1)) + "."+ Functions.Replicate("9",(uint)(nDecimals))));
+						cPic = rightSLE_WPF.Functions.Transform(Functions.Val(cValue), (Functions.Replicate("9",(uint)(nLength - nDecimals - 1)) + "."+ Functions.Replicate("9",(uint)(nDecimals))));
 					}
 					// A picture result starting with "*" means the value did not fit the generated
 					// mask, so the raw value is laid out by hand instead. SetScience returns the
@@ -203,7 +203,7 @@ namespace solvoVia {
 					}
 				}
 			} else {
-				cPic = global::rightSLE.Functions.Transform(cValue, cPicture);
+				cPic = nSLEType == SLEType.Numeric ? rightSLE_WPF.Functions.Transform(Functions.Val(cValue), cPicture) : global::rightSLE.Functions.Transform(cValue, cPicture);
 			}
 			return(cPic);
 		}

@@ -110,10 +110,12 @@ namespace solvoVia.wpf
                         {
                             iPos = iTemplLen;
                         }
+                        lDelTemplChar = true;
                     }
                     else if (iPos < DecimalPos || iPos > sTemplate.Length)
                     {
                         iPos = DecimalPos;
+                        oEditOwner.__CurPos = iPos;
                     }
                 }
                 else if (DecimalPos == 0)
@@ -1214,7 +1216,9 @@ namespace solvoVia.wpf
                 }
                 else if (nType == SLEType.Numeric)
                 {
-                    string cBuffer = SetField(value, 1);
+                    // A leading minus is kept as the sign, as a typed minus keeps it.
+                    lTurnNegative = value.TrimStart().StartsWith("-");
+                    string cBuffer = SetField(value, lTurnNegative ? -1 : 1);
                     sValue = cBuffer;
                 }
                 else
