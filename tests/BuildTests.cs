@@ -64,6 +64,8 @@ namespace Tests
             Assert.Equal("Jordan".PadRight(50), caps.Transform("jordan"));
             Assert.Equal("abc", caps.Val("abc").ToString().TrimEnd());
             Assert.Equal("", new PictureSpec(SLEType.Character, 10).Transform(null));
+            Assert.Equal("", new PictureSpec("D").Transform(null));
+            Assert.Equal("", new solvoVia.wpf.PictureSpec(SLEType.Logic).Transform(null).ToString());
             Assert.Equal("1,234,567.89", new solvoVia.wpf.NumberFS().Transform("1234567.891"));
             Assert.Equal("  1234.50", new PictureSpec("N", 9, 2).Transform("1234.5"));
             Assert.Equal("   12.50", new solvoVia.wpf.MoneyFS(8, 2).Transform("12.5"));

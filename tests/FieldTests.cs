@@ -327,6 +327,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Mask_TakesTheDefaultTemplateWhenItsPictureGivesNone()
+        {
+            var letters = new rightSLE { Picture = "@A" };
+            Ui.Type(letters, "abc1d");
+            Assert.Equal("abcd", letters.Text.TrimEnd());
+            var mask = new solvoVia.wpf.EditMask(new rightSLE(), "", SLEType.Character, overwriteBehavior.Never, "XXXXX", scrlModeBehavior.Full);
+            Assert.Equal("XXXXX", mask.Template);
+        }
+
+        [Fact]
         public void RemoveFormatting_KeepsDigitsAndTheDecimalSeparator()
         {
             Assert.Equal("1234.50", new rightSLE().RemoveFormatting("$1,234.50 CR"));

@@ -1,5 +1,6 @@
 namespace Tests
 {
+    using System.Globalization;
     using System.Windows.Forms;
     using solvoVia;
     using Xunit;
@@ -79,7 +80,25 @@ namespace Tests
                 Assert.Equal("98,765,432", field.Text);
                 Ui.Type(plain, "98");
                 Assert.Equal(" 98", plain.Text);
+                // A digit typed right after a leading currency sign joins the others at the end.
+                var money = new rightSLE { Type = SLEType.Numeric, Picture = "$999" };
+                Ui.Type(money, "12");
+                Assert.Equal("$ 12", money.Text);
+                money.Select(1, 0);
+                Ui.Type(money, "3");
+                Assert.Equal("$123", money.Text);
             }
+        }
+
+        [Fact]
+        public void NumericField_KeepsThePicturesPointWhereTheCultureWritesAComma()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            string group = NumberFormatInfo.CurrentInfo.NumberGroupSeparator;
+            var field = new rightSLE { Type = SLEType.Numeric, Picture = "9,999.99" };
+            Assert.Equal("    0,00", field.Text);
+            Ui.Type(field, "1234,5");
+            Assert.Equal("1" + group + "234,50", field.Text);
         }
 
         [Fact]

@@ -53,6 +53,7 @@ namespace Tests
                     d.Close();
                 });
                 Assert.Equal(picked.ToString("d"), date.Text);
+                Assert.True(date.Modified);
             }
         }
 
@@ -73,8 +74,10 @@ namespace Tests
                 Assert.Equal("Robin", date.Text);
                 Ui.Modal<dlgPECalendar>(Ui.Menu(date, rightSLEStrings.Calendar).PerformClick, d => d.Close());
                 Assert.Equal("Robin", date.Text);
+                Assert.False(date.Modified);
                 Ui.Menu(date, rightSLEStrings.Today).PerformClick();
                 Assert.Equal(Today.ToString("d"), date.Text);
+                Assert.True(date.Modified);
                 string shown = null;
                 Ui.Modal<Form>(Ui.Field<Button>(form, "button1").PerformClick, box =>
                 {
@@ -122,6 +125,38 @@ namespace Tests
             calendar.FindForm().Close();
         }
 
+        private class PaintCounting : Calendar
+        {
+            public int Paints;
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                Paints++;
+                base.OnPaint(e);
+            }
+        }
+
+        [Fact]
+        public void Calendar_ADateSetInAMonthNotShownRedrawsTheGrid()
+        {
+            var calendar = new PaintCounting { Size = new Size(227, 140) };
+            using (Ui.Holding(calendar))
+            {
+                // Paged, then arrowed, from December into January: a date then set in January of the
+                // old year, or in the old December, lies outside the grid shown.
+                foreach (Keys key in new[] { Keys.PageDown, Keys.Down })
+                {
+                    calendar.InitDate = new DateTime(2026, 12, 27);
+                    Ui.Call(calendar, "OnKeyUp", new KeyEventArgs(key));
+                    Ui.Pump();
+                    int before = calendar.Paints;
+                    calendar.CurrentDate = key == Keys.Down ? new DateTime(2026, 12, 20) : new DateTime(2026, 1, 10);
+                    Ui.Pump();
+                    Assert.True(calendar.Paints > before, key.ToString());
+                }
+            }
+        }
+
         [Fact]
         public void Calendar_HeaderArrowsChangeMonthAndTheYearBoxCommitsOnEnterOrTab()
         {
@@ -162,6 +197,11 @@ namespace Tests
             user.Join();
             Ui.Pump();
             Assert.Equal(new DateTime(2026, 3, 13), calendar.CurrentDate);
+            // From the 31st, a shorter month gives its last day.
+            calendar.InitDate = new DateTime(2026, 3, 31);
+            var months = new ContextMenu(new[] { new MenuItem("January"), new MenuItem("February") });
+            calendar.MonthMenuClick(months.MenuItems[1], EventArgs.Empty);
+            Assert.Equal(new DateTime(2026, 2, 28), calendar.CurrentDate);
             calendar.FindForm().Close();
         }
 
@@ -310,6 +350,15 @@ namespace Tests
             Assert.Equal("Error", calc.Text);
             calc.initcalc();
             Assert.Equal("7.", Run("3", "+", "4", "="));
+            Assert.Equal("8.", Run("2", "+", "3", "=", "5.", "="));
+            calc.BClear();
+            calc.Text = "5";
+            calc.DoOperation("+");
+            calc.BMemPlus("3");
+            calc.Text = "3";
+            calc.DoOperation("=");
+            Assert.Equal("8.", calc.Text);
+            calc.BMemClear();
 
             calc.BMemPlus("5");
             calc.BMemPlus("3");
@@ -327,7 +376,8 @@ namespace Tests
         [Fact]
         public void FileFields_OpenOrSaveDialogsWithTheirSettingsAndTheChosenPathLandsInTheField()
         {
-            string folder = Path.GetTempPath();
+            // A folder of its own: Mono's file dialogs can hang listing a crowded temp folder.
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rightSLE-files")).FullName;
             string chosen = Path.Combine(folder, "rightSLE-chosen.txt");
             File.WriteAllText(chosen, "");
             var open = new pbFileSLE { Title = "Pick one", Filter = "Text (*.txt)|*.txt", InitialDirectory = folder, Size = new Size(100, 20) };

@@ -639,7 +639,7 @@ namespace solvoVia.wpf
                         }
                     }
                 }
-                else if (cValue == null && nSLEType == SLEType.Character)
+                else if (cValue == null)
                 {
                     cResult = "";
                 }

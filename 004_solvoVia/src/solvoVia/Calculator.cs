@@ -131,9 +131,12 @@ namespace solvoVia
             // BClear_Click) resets lError.
             if (lError)
                 return;
-            // An empty key passes every IndexOf test below (IndexOf("") is 0), so DoOperation("")
-            // is caught here and clears the calculator; the memory methods call it that way.
-            if ("Cc".IndexOf(sKey) > -1)
+            // An empty key would pass every IndexOf test below (IndexOf("") is 0). The memory
+            // methods and +/- call DoOperation(""): the next digit starts a fresh entry, and a
+            // pending operation is kept.
+            if (sKey == "")
+                nEditLevel = 0;
+            else if ("Cc".IndexOf(sKey) > -1)
                 BClear();
             else if ("S".IndexOf(sKey) > -1 && nOpLevel == 1)
             {
@@ -178,7 +181,8 @@ namespace solvoVia
             }
             else if ("=".IndexOf(sKey) > -1 && nOpLevel == 1)
             {
-                fYY = StringToReal8(sValue);
+                // A repeated "=" applies the last operation and right operand to the shown value.
+                fXX = StringToReal8(sValue);
                 if (sOP1 == "%")
                     fZZ = fYY * (fXX / 100);
                 else if (sOP1 == "^")
@@ -275,8 +279,8 @@ namespace solvoVia
             nDecs = 18 - nLen;
             double fTCal2 = Math.Abs(fFloatVal);
             // Magnitudes above 15 integer digits cannot fit the display, so they latch the error
-            // state.
-            if (fTCal2 > 999999999999999)
+            // state, as does the root of a negative number.
+            if (fTCal2 > 999999999999999 || double.IsNaN(fTCal2))
                 lError = true;
             if (lError)
             {

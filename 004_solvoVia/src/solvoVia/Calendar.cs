@@ -221,14 +221,14 @@ namespace solvoVia
 	        	MenuItem mItem = (MenuItem) o;
 	        	// Menu items are added January first, so index 0 becomes month 1.
 	        	int iMenuNum = mItem.Index + 1 ;
-	        	DateTime dTemp = new DateTime(this.dCurrent.Year, iMenuNum, this.dCurrent.Day);
+	        	DateTime dTemp = this.dCurrent.Day > DateTime.DaysInMonth(this.dCurrent.Year, iMenuNum) ? (DateTime) new __VODate(0L) : new DateTime(this.dCurrent.Year, iMenuNum, this.dCurrent.Day);
 
-	        	// If constructing dTemp throws, control goes straight to the catch and the date
-	        	// stays as it was.
+	        	// A day that the chosen month lacks gives the empty date, and the month's last day
+	        	// is taken instead.
 	        	if (dTemp == (DateTime) new __VODate(0L) )
 	        	{
 	            	DateTime dLastOfselected = new DateTime(this.dCurrent.Year, iMenuNum, 1);
-	            	dTemp = dLastOfselected.AddDays(-1d);
+	            	dTemp = dLastOfselected.AddMonths(1).AddDays(-1d);
 	        	}
 
 	        	if (!VulcanRTFuncs.Functions.Empty(oDateRange))
@@ -722,6 +722,7 @@ namespace solvoVia
 	                                                rCell.Right-rCell.Left, rCell.Bottom - rCell.Top);
 
 	                            oGraphics.FillRectangle( oWhiteBrush, rRect);
+	                            oWhiteBrush.Dispose();
 	                            rCell.Bottom = rCell.Bottom + 2;
 	                            rCell.Left = rCell.Left - 3;
 	                            oWhiteBrush = oRedBrush;
@@ -743,6 +744,7 @@ namespace solvoVia
 	                                                rCell.Right-rCell.Left, rCell.Bottom - rCell.Top);
 
 	                            oGraphics.FillRectangle( oWhiteBrush, rRect);
+	                            oWhiteBrush.Dispose();
 	                            rCell.Bottom = rCell.Bottom + 2;
 	                            rCell.Left = rCell.Left - 3;
 	                            oWhiteBrush = oRedBrush;
@@ -766,6 +768,7 @@ namespace solvoVia
 	                                            rCell.Right-rCell.Left, rCell.Bottom - rCell.Top);
 
 	                        oGraphics.FillRectangle( oWhiteBrush, rRect);
+	                        oWhiteBrush.Dispose();
 	                        rCell.Bottom = rCell.Bottom + 2;
 	                        rCell.Left = rCell.Left - 3;
 	                        oWhiteBrush = oRedBrush;
@@ -793,6 +796,10 @@ namespace solvoVia
 	                }
 	                _dScrap.AddDays(1);
 	            }
+	            stFont.Dispose();
+	            oRedBrush.Dispose();
+	            oBlackBrush.Dispose();
+	            oFormat.Dispose();
 	        }
 	        catch(Exception e)
 	        {
@@ -857,7 +864,8 @@ namespace solvoVia
 
 	            this.oGraphics.FillPolygon(myBrush, curvePoints);
 	            this.oGraphics.DrawPolygon(myPen, curvePoints);
-
+	            myPen.Dispose();
+	            myBrush.Dispose();
 		}
 
       	public void Draw3DBox(int x1, int y1, int x2, int y2)
@@ -1039,6 +1047,7 @@ namespace solvoVia
             	key.MoveYears(iYear);
 
             	this.Controls.Remove(this.oYearSle);
+            	this.oYearSle.Dispose();
             	oYearSle = null;
             	key.Focus();
         	}
@@ -1170,6 +1179,7 @@ namespace solvoVia
 
 	        	this.dCurrent = dTemp;
 	        	this.iMonth = dTemp.Month;
+	        	this.iYear = dTemp.Year;
 	        	key.Invalidate();
 	        	key.Update();
 	    	}
@@ -1258,6 +1268,8 @@ namespace solvoVia
                 (dTemp < global::rightSLE.Functions.FirstDayofMonth(dCurrent)))
             	{
                 	this.dCurrent = dTemp;
+                	this.iYear = dTemp.Year;
+                	this.iMonth = dTemp.Month;
 
                 	key.Invalidate();
                 	key.Update();

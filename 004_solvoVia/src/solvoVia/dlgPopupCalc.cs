@@ -123,7 +123,7 @@ namespace solvoVia
 
         public void BMemClear_Click(object sender, EventArgs e)
         {
-            // BMemClear already calls DoOperation(""); the second call here repeats that clear.
+            // BMemClear already calls DoOperation(""); the second call here repeats it.
             oCalculator.BMemClear();
             ftMemory.Text = "";
             oCalculator.DoOperation("");

@@ -194,9 +194,8 @@ namespace solvoVia {
 						}
 					} 
 				} else {
-					// A null character value displays as empty; a null value of any other
-					// non-numeric type reaches ToString.
-					if ((cValue == null) && (nSLEType ==  SLEType.Character)) {
+					// A null value of a non-numeric type displays as empty.
+					if (cValue == null) {
 						cPic = "";
 					} else {
 						cPic = cValue.ToString();

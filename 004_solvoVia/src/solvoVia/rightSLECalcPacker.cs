@@ -77,6 +77,7 @@ namespace solvoVia
 				}
 				this.Modified = true;
 			}
+			oDialog.Dispose();
 		}
 		public void HandleMouseDoubleClick(object o,System.Windows.Forms.MouseEventArgs e)
 		{
@@ -123,6 +124,7 @@ namespace solvoVia
 					{
 						((SLE)this).Text = System.DateTime.Today.ToString("d");
 					}
+					this.Modified = true;
 				}
 				else if (cText == (rightSLEStrings.Calendar).ToUpper())
 				{
@@ -181,6 +183,7 @@ namespace solvoVia
 				}
 				dlgPECalendar oDialog;
 				var oldText = this.Text;
+				var oldModified = this.Modified;
 				System.DateTime dValue = System.DateTime.MinValue;
 				// Unparseable text is replaced by today so the dialog has a valid start date; if
 				// no date is picked, oldText is restored below.
@@ -211,8 +214,9 @@ namespace solvoVia
 				else if (this.Modified)
 				{
 					this.Text = oldText;
-					this.Modified = false;
+					this.Modified = oldModified;
 				}
+				oDialog.Dispose();
 				this.Focus();
 			}
 			catch

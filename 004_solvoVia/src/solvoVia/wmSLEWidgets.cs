@@ -161,12 +161,12 @@ namespace solvoVia
 
         public void Stop()
         {
-            if (this.myTimer != null)
+            if (this.myTimer != null && this.myTimer.Enabled)
             {
                 this.myTimer.Stop();
                 this.myTimer.Enabled = false;
-                // Banks the seconds of this run so a later Start resumes counting from the total
-                // instead of zero.
+                // Banks the seconds of this run, once, so a later Start resumes counting from the
+                // total instead of zero.
                 this.nPrevCount += (int)(((__VOFloat)Seconds()) - this.nStartSeconds);
             }
         }

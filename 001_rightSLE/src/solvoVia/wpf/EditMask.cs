@@ -120,10 +120,12 @@ namespace solvoVia.wpf
                 }
                 else if (DecimalPos == 0)
                 {
+                    // With no decimal point, the end of the field stands in for it, as for a blank value.
                     int iEdit = NextEditPos(1);
                     if (iEdit == iPos && sTemplate.Substring(0, 1) == "$")
                     {
-                        iPos = DecimalPos;
+                        iPos = iTemplLen;
+                        lDelTemplChar = true;
                     }
                 }
                 else if (iPos > DecimalPos)
@@ -237,7 +239,7 @@ namespace solvoVia.wpf
                         }
                         if (iTemplLen == sValue.Length)
                         {
-                            if (sValue.TrimStart().Length != sTemplate.Length || iTemplLen == 1)
+                            if (TemplatePos(sValue, NextEditPos(1)) == " " || iTemplLen == 1)
                             {
                                 InsertChar(cChar, iPos, lDecimal);
                                 if (iPos < oEditOwner.__CurPos)
@@ -771,7 +773,7 @@ namespace solvoVia.wpf
             {
                 StringBuilder sTemp = new StringBuilder(sValue);
                 char cTemp = cChar[0];
-                if (oPictureFuncflags.funcArray[9] || iPos - 1 <= sPicture.Length && sPicture.Substring(iPos - 1, 1) == "!")
+                if (oPictureFuncflags.funcArray[9] || iPos - 1 < sPicture.Length && sPicture.Substring(iPos - 1, 1) == "!")
                 {
                     cTemp = char.ToUpper(cTemp);
                 }
@@ -986,7 +988,7 @@ namespace solvoVia.wpf
 
                 sPicture = value;
                 // picture functions
-                if (sPicture.Substring(0, 1) == "@")
+                if (TemplatePos(sPicture, 1) == "@")
                 {
                     // Function letters run from index 2 up to the first space. For "@! AAA",
                     // iStart is 3, only "!" is read, and the template is "AAA". For "@!" with no
@@ -1014,16 +1016,16 @@ namespace solvoVia.wpf
                 }
                 if (nType == SLEType.Numeric)
                 {
-                    // Numeric templates keep only digits, the decimal and group separators and the
-                    // currency symbol, so "@R 999.99" becomes "999.99". Any other literal is
-                    // removed and does not count toward iTemplLen.
+                    // Numeric templates keep only digits, the picture's "." and "," (whatever the
+                    // culture writes for them) and the currency symbol, so "@R 999.99" becomes
+                    // "999.99". Any other literal is removed and does not count toward iTemplLen.
                     sTemplate = sPicture.Substring(iStart);
                     var sTempTemplate = "";
                     int iLen = sTemplate.Length;
                     for (int i = 0; i <= iLen - 1; i++)
                     {
                         string cTemp = sTemplate.Substring(i, 1);
-                        if (char.IsDigit(cTemp, 0) || cTemp == cDecSep || cTemp == cThousSep || cTemp == cCurSymbol)
+                        if (char.IsDigit(cTemp, 0) || cTemp == "." || cTemp == "," || cTemp == cCurSymbol)
                         {
                             sTempTemplate = $"{sTempTemplate}{cTemp}";
                         }
