@@ -228,7 +228,7 @@ namespace solvoVia
 	        	if (dTemp == (DateTime) new __VODate(0L) )
 	        	{
 	            	DateTime dLastOfselected = new DateTime(this.dCurrent.Year, iMenuNum, 1);
-	            	dTemp = dLastOfselected.AddMonths(1).AddDays(-1d);
+	            	dTemp = global::rightSLE.Functions.LastDayofMonth(dLastOfselected);
 	        	}
 
 	        	if (!VulcanRTFuncs.Functions.Empty(oDateRange))
