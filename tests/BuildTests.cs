@@ -8,7 +8,7 @@ namespace Tests
     using Wpf = rightSLE_WPF.Functions;
     using Lib = rightSLE.Functions;
 
-    /// <summary>What the build made runnable: 005, PictureSpec, the Transform forms and the helpers.</summary>
+    /// <summary>What the build made runnable: rightSLE_Test_from_Vulcan, PictureSpec, the Transform forms and the helpers.</summary>
     public class BuildTests
     {
         public BuildTests()
@@ -17,7 +17,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program005_PrintsTheDefaultsAndHowTwoFieldsFollowThem()
+        public void rightSLE_Test_from_Vulcan_PrintsTheDefaultsAndHowTwoFieldsFollowThem()
         {
             var start = new ProcessStartInfo("mono", "rightSLE_Test_from_Vulcan.exe")
             {

@@ -16,7 +16,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program002_PhoneFieldTypesThroughItsMaskAndRefusesLetters()
+        public void TestrightSLEMini_PhoneFieldTypesThroughItsMaskAndRefusesLetters()
         {
             using (var form = new TestrightSLEMini.Form1())
             {
@@ -35,7 +35,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program002_NameFieldUpperCasesWhatIsTyped()
+        public void TestrightSLEMini_NameFieldUpperCasesWhatIsTyped()
         {
             using (var form = new TestrightSLEMini.Form1())
             {
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program002_EnterInTheNameFieldMovesFocusToClose()
+        public void TestrightSLEMini_EnterInTheNameFieldMovesFocusToClose()
         {
             // The program as its users run it: Tab twice to the name field, Enter, then Space presses
             // the button that has the focus, and only Close ends the program.
@@ -74,7 +74,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program002_DateFieldTakesADateThroughTheDateSpec()
+        public void TestrightSLEMini_DateFieldTakesADateThroughTheDateSpec()
         {
             using (var form = new TestrightSLEMini.Form1())
             {
@@ -93,7 +93,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program003_Form1_FieldSpecByClassNameAndEnterIgnoredOrMovingOn()
+        public void WindowsFormsApplication1_Form1_FieldSpecByClassNameAndEnterIgnoredOrMovingOn()
         {
             using (var form = new WindowsFormsApplication1.Form1())
             {
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program003_Form2_ValueNullLeavesTheTextAndValueIsTheTextWithoutMask()
+        public void WindowsFormsApplication1_Form2_ValueNullLeavesTheTextAndValueIsTheTextWithoutMask()
         {
             using (var form = new WindowsFormsApplication1.Form2())
             {

@@ -28,7 +28,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program002_DateButtonOpensTheCalendarByTheFieldAndThePickedDayIsWrittenIn()
+        public void TestrightSLEMini_DateButtonOpensTheCalendarByTheFieldAndThePickedDayIsWrittenIn()
         {
             using (var form = new TestrightSLEMini.Form1())
             {
@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program003_Form2_CalendarByDoubleClickOrMenuTodayFromTheMenuAndCloseShowsTheField()
+        public void WindowsFormsApplication1_Form2_CalendarByDoubleClickOrMenuTodayFromTheMenuAndCloseShowsTheField()
         {
             using (var form = new WindowsFormsApplication1.Form2())
             {
@@ -90,7 +90,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Program003_Form3_OpensOnTheDateItsDesignerGave()
+        public void WindowsFormsApplication1_Form3_OpensOnTheDateItsDesignerGave()
         {
             using (var form = new WindowsFormsApplication1.Form3())
             {
