@@ -118,7 +118,7 @@ namespace rightSLE
 		{
 			bool __functionResult = false;
 			bool lResult = false;
-			if (((o == null) ^ true))
+			if (o != null)
 			{
 				var oTypeClass = o.GetType();
 				try
@@ -162,16 +162,16 @@ namespace rightSLE
 			{
 				object[] oArgs = null;
 				__functionResult = null;
-				if (((o == null) ^ true))
+				if (o != null)
 				{
 					oTypeClass = o.GetType();
 					oInfo = oTypeClass.GetMethod(cMethodName, BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.Instance);
-					if (((oInfo == null) ^ true))
+					if (oInfo != null)
 					{
 						oParamaterInfo = oInfo.GetParameters();
 						// The argument count must equal the parameter count exactly; optional
 						// parameters and params arrays are not expanded.
-						if (((oParamaterInfo.Length == oList.Length) ^ true))
+						if (oParamaterInfo.Length != oList.Length)
 						{
 							throw new SystemException(oInfo.DeclaringType.ToString() + "." + oInfo.Name + ": Method Signatures Don't Match!");
 						}
@@ -261,7 +261,7 @@ namespace rightSLE
 						}
 					}
 
-					if (((oFound == null) ^ true))
+					if (oFound != null)
 					{
 						// Returns null when no type matches; a type without a public parameterless
 						// constructor causes the error below.

@@ -44,7 +44,7 @@ namespace solvoVia
 		{
 			dlgPopupCalc oDialog;
 			var cString = "";
-			if (((oEditString == null) ^ true))
+			if (oEditString != null)
 			{
 				// With a picture, the formatted text is turned back into a plain number before
 				// display.
@@ -62,7 +62,7 @@ namespace solvoVia
 			// field and Modified untouched.
 			if (VulcanRTFuncs.Functions.Empty(oDialog.Value) == false)
 			{
-				if (((oEditString == null) ^ true))
+				if (oEditString != null)
 				{
 					cString = oDialog.Value;
 					oEditString.Text = cString;
@@ -116,7 +116,7 @@ namespace solvoVia
 				var cText = (oItem.Text).ToUpper();
 				if (cText == (rightSLEStrings.Today).ToUpper())
 				{
-					if (((oEditString == null) ^ true))
+					if (oEditString != null)
 					{
 						oEditString.Text = System.DateTime.Today.ToString("d");
 					}
@@ -175,7 +175,7 @@ namespace solvoVia
 			{
 				// With a button image and Today mode, today's date is filled in, and the throw
 				// skips the dialog; the empty catch below absorbs it.
-				if (((oPB == null) ^ true) && this.EffectiveCalendarMode == CalendarDoubleClickBehavior.Today)
+				if (oPB != null && this.EffectiveCalendarMode == CalendarDoubleClickBehavior.Today)
 				{
 					this.Text = System.DateTime.Today.ToString("d");
 					this.Modified = true;
@@ -441,7 +441,7 @@ namespace solvoVia
 					System.Collections.ArrayList aHoliday = null;
 					object[] aArgs = {dNewDate};
 					aHoliday = (System.Collections.ArrayList) global::rightSLE.Functions.RunDynamicMethod(oOwner,"onMonthYearMove",aArgs);
-					if (((aHoliday == null) ^ true))
+					if (aHoliday != null)
 					{
 						if (aHoliday.Count > 0)
 						{
