@@ -37,55 +37,46 @@ namespace rightSLE
 		}
 		public static System.DateTime DateDec(System.DateTime dDate,ushort wValue)
 		{
-			System.DateTime __functionResult = new System.DateTime();
 			// wValue is unsigned, so subtracting it from zero keeps the offset negative;
 			// DateDec(d, 3) is three days before d.
-			__functionResult = dDate.AddDays((double)0 - wValue);
-			return __functionResult;
+			return dDate.AddDays((double)0 - wValue);
 		}
 		public static System.DateTime FirstDayofMonth(System.DateTime dDate)
 		{
-			System.DateTime __functionResult = new System.DateTime();
-			__functionResult = new System.DateTime(dDate.Year, dDate.Month, 1);
-			return __functionResult;
+			return new System.DateTime(dDate.Year, dDate.Month, 1);
 		}
 		public static System.DateTime LastDayofMonth(System.DateTime dDate)
 		{
-			System.DateTime __functionResult = new System.DateTime();
 			var dWork = FirstDayofMonth(dDate);
 			// Adding a month to the first and stepping back one day gives the right last day for
 			// every month, including February in leap years.
-			__functionResult = dWork.AddMonths(1).AddDays(-1);
-			return __functionResult;
+			return dWork.AddMonths(1).AddDays(-1);
 		}
 		public static bool IsLeapYear(int nYear)
 		{
-			bool __functionResult = false;
+			bool lResult = false;
 			// Gregorian rule: 2024 and 2000 are leap years, 1900 is not.
 			if (((nYear % 4) == 0 && (nYear % 100) != 0) || nYear % 400 == 0)
 			{
-				__functionResult = true;
+				lResult = true;
 			}
 			else
 			{
-				__functionResult = false;
+				lResult = false;
 			}
-			return __functionResult;
+			return lResult;
 		}
 		public static int FirstDayOfWeek(System.DateTime dDate)
 		{
-			int __functionResult = 0;
 			// DayOfWeek counts Sunday as 0, so the +1 gives a 1-based weekday where Sunday is 1
 			// and Saturday is 7.
-			__functionResult = (int) new System.DateTime(dDate.Year, dDate.Month, 1).DayOfWeek + 1;
-			return __functionResult;
+			return (int) new System.DateTime(dDate.Year, dDate.Month, 1).DayOfWeek + 1;
 		}
 		/// <summary>
 		/// Edges count as inside: a point lying exactly on Right or Bottom returns true.
 		/// </summary>
 		public static bool PointInSide(ref rightSLE.Internal.winRect rc,int x,int y)
 		{
-			bool __functionResult = false;
 			bool lResult = false;
 			if (x < rc.Left)
 			{
@@ -107,8 +98,7 @@ namespace rightSLE
 			{
 				lResult = true;
 			}
-			__functionResult = lResult;
-			return __functionResult;
+			return lResult;
 		}
 		/// <summary>
 		/// True when o has a public instance method of that name, ignoring case; a null object
@@ -116,7 +106,6 @@ namespace rightSLE
 		/// </summary>
 		public static bool CheckMethod(object o,string cName)
 		{
-			bool __functionResult = false;
 			bool lResult = false;
 			if (o != null)
 			{
@@ -144,8 +133,7 @@ namespace rightSLE
 			{
 				lResult = false;
 			}
-			__functionResult = lResult;
-			return __functionResult;
+			return lResult;
 		}
 		/// <summary>
 		/// Calls a public instance method on o by name, ignoring case; returns null when o is null
@@ -153,7 +141,7 @@ namespace rightSLE
 		/// </summary>
 		public static object RunDynamicMethod(object o,string cMethodName,object[] oList)
 		{
-			object __functionResult = null;
+			object oResult = null;
 			Type oTypeClass = null;
 			MethodInfo oInfo = null;
 			object oObjectMove = null;
@@ -161,7 +149,7 @@ namespace rightSLE
 			try
 			{
 				object[] oArgs = null;
-				__functionResult = null;
+				oResult = null;
 				if (o != null)
 				{
 					oTypeClass = o.GetType();
@@ -210,7 +198,7 @@ namespace rightSLE
 						{
 							oObjectMove = o;
 						}
-						__functionResult = oInfo.Invoke(oObjectMove, oArgs);
+						oResult = oInfo.Invoke(oObjectMove, oArgs);
 					}
 				}
 			}
@@ -220,7 +208,7 @@ namespace rightSLE
 				// replaced by this one message without an inner exception.
 				throw new SystemException("Error invoking Method");
 			}
-			return __functionResult;
+			return oResult;
 		}
 		/// <summary>
 		/// Despite the parameter name, cMethodName is a type name; the first exported type whose
@@ -345,7 +333,6 @@ namespace rightSLE
 		}
 		public static string Transform(System.DateTime dValue,string cPicture)
 		{
-			string __functionResult = null;
 			rightSLE.Internal.TransformFunc nPicFunc = 0;
 			var cMask = Functions.TransformPicture(cPicture,ref nPicFunc);
 			string cRet;
@@ -367,12 +354,10 @@ namespace rightSLE
 			{
 				cRet = dChange.ToString("d");
 			}
-			__functionResult = cRet;
-			return __functionResult;
+			return cRet;
 		}
 		public static string Transform(bool lValue,string cPicture)
 		{
-			string __functionResult = null;
 			rightSLE.Internal.TransformFunc nPicFunc =0;
 			string cNewStr = "";
 			int nLimit = 0;
@@ -407,12 +392,10 @@ namespace rightSLE
 				}
 			}
 			cNewStr = oRet.ToString();
-			__functionResult = cNewStr;
-			return __functionResult;
+			return cNewStr;
 		}
 		public static string Transform(string c,string cPicture)
 		{
-			string __functionResult = null;
 			rightSLE.Internal.TransformFunc nFunc = 0;
 			int nPlace = 0;
 			int nSource = 0;
@@ -463,8 +446,7 @@ namespace rightSLE
 					}
 				}
 			}
-			__functionResult = cRet;
-			return __functionResult;
+			return cRet;
 		}
 	}
 }

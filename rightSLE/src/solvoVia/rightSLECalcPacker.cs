@@ -239,7 +239,6 @@ namespace solvoVia
 		{
 			get
 			{
-				CalendarDoubleClickBehavior __functionResult = 0;
 				CalendarDoubleClickBehavior uResult = 0;
 				// Auto defers to the shared default, which can never itself be Auto because of the
 				// setter below.
@@ -251,8 +250,7 @@ namespace solvoVia
 				{
 					uResult = CalendarModeHandling;
 				}
-				__functionResult = uResult;
-				return __functionResult;
+				return uResult;
 			}
 		}
 		public static CalendarDoubleClickBehavior DefaultCalendarMode
