@@ -76,7 +76,6 @@ namespace solvoVia.wpf
         /// </summary>
         public bool ProcessChar(string cChar)
         {
-            bool retValue;
             int iPos = oEditOwner.__CurPos;
             string cTemplChar;
             string sTemp;
@@ -307,8 +306,7 @@ namespace solvoVia.wpf
                     InvalidAction();
                 }
             }
-            retValue = true;
-            return retValue;
+            return true;
         }
         /// <summary>
         /// A position of 0 is never editable. In numeric fields, a position past the template is
@@ -316,7 +314,6 @@ namespace solvoVia.wpf
         /// </summary>
         public bool IsEditPos(int iPos)
         {
-            bool retValue;
             bool lValid = true;
             if (iPos == 0)
             {
@@ -340,8 +337,7 @@ namespace solvoVia.wpf
                     lValid = IsEditTemplChar(sTemplate.Substring(iPos - 1, 1));
                 }
             }
-            retValue = lValid;
-            return retValue;
+            return lValid;
         }
         public bool IsEditTemplChar(string CharToTest)
         {
@@ -395,8 +391,7 @@ namespace solvoVia.wpf
         }
         public string AsString()
         {
-            string retValue = sValue;
-            return retValue;
+            return sValue;
         }
         /// <summary>
         /// For numeric fields, the text is reformatted with the current sign and the cursor is set
@@ -662,28 +657,27 @@ namespace solvoVia.wpf
         /// </summary>
         public bool ProcessKeyEvent(int nKeyCode)
         {
-            bool retValue, testSuccess;
-            var editMaskInstance = this;
+            bool retValue;
             int iCurPos, iSelEnd;
             string cKeyChar = VulcanRTFuncs.Functions.ChrW((uint)nKeyCode);
             retValue = true;
             if (nKeyCode == (int)Key.Left)
             {
-                oEditOwner.__CurPos = editMaskInstance.PrevEditPos(-1);
+                oEditOwner.__CurPos = PrevEditPos(-1);
             }
             else if (nKeyCode == (int)Key.Right)
             {
-                oEditOwner.__CurPos = editMaskInstance.NextEditPos(-1);
+                oEditOwner.__CurPos = NextEditPos(-1);
             }
             else if (nKeyCode == (int)Key.Home)
             {
-                oEditOwner.__CurPos = editMaskInstance.NextEditPos(1);
+                oEditOwner.__CurPos = NextEditPos(1);
             }
             else if (nKeyCode == (int)Key.End)
             {
                 // End goes to the position after the last edit position that is not beyond the
                 // trailing blanks.
-                oEditOwner.__CurPos = editMaskInstance.PrevEditPos(sValue.TrimEnd().Length) + 1;
+                oEditOwner.__CurPos = PrevEditPos(sValue.TrimEnd().Length) + 1;
             }
             else if (nKeyCode == (int)Key.Delete || nKeyCode == (int)Key.Back)
             {
@@ -691,7 +685,7 @@ namespace solvoVia.wpf
                 iSelEnd = iCurPos + oEditOwner.__SavedCurLen;
                 if (iCurPos != iSelEnd && (nKeyCode == (int)Key.Delete || nKeyCode == (int)Key.Back))
                 {
-                    editMaskInstance.DeleteSelection(iCurPos, iSelEnd);
+                    DeleteSelection(iCurPos, iSelEnd);
                 }
                 else
                 {
@@ -699,13 +693,13 @@ namespace solvoVia.wpf
                     // The "." character is never deleted by Delete or Backspace.
                     if (nKeyCode == (int)Key.Back)
                     {
-                        oEditOwner.__CurPos = editMaskInstance.PrevEditPos(-1);
+                        oEditOwner.__CurPos = PrevEditPos(-1);
                     }
                     iCurPos = (int)oEditOwner.__CurPos;
                     bool lInvert = nType == SLEType.Numeric && (iCurPos < sValue.Length && sValue.IndexOf(cDecSep, iCurPos) + 1 > 0 || DecimalPos == 0);
                     if (iCurPos > 0 && iCurPos <= sValue.Length && sValue.Substring(iCurPos - 1, 1) != ".")
                     {
-                        editMaskInstance.DeleteChar(iCurPos, lInvert, true);
+                        DeleteChar(iCurPos, lInvert, true);
                     }
                 }
             }
@@ -715,7 +709,7 @@ namespace solvoVia.wpf
                 iSelEnd = iCurPos + oEditOwner.__SavedCurLen;
                 if (iCurPos != iSelEnd)
                 {
-                    editMaskInstance.DeleteSelection(iCurPos, iSelEnd);
+                    DeleteSelection(iCurPos, iSelEnd);
                 }
                 oEditOwner.__CurPos = DecimalPos + 1;
             }
@@ -731,10 +725,9 @@ namespace solvoVia.wpf
                 // the field is not blank.
                 if (iCurPos != iSelEnd && sValue != EmptyValue)
                 {
-                    editMaskInstance.DeleteSelection(iCurPos, iSelEnd);
+                    DeleteSelection(iCurPos, iSelEnd);
                 }
-                testSuccess = editMaskInstance.ProcessChar(cKeyChar);
-                retValue = testSuccess;
+                retValue = ProcessChar(cKeyChar);
             }
             return retValue;
         }
@@ -744,7 +737,6 @@ namespace solvoVia.wpf
         /// </summary>
         public int PrevEditPos(int iPos)
         {
-            int retValue;
             if (iPos == -1)
             {
                 iPos = oEditOwner.__CurPos - 1;
@@ -755,12 +747,10 @@ namespace solvoVia.wpf
                 if (IsEditTemplChar(cTemplChar)
                     || nType == SLEType.Numeric && cTemplChar == "." && wOverWrite != overwriteBehavior.Always && (wOverWrite != overwriteBehavior.Onkey || !IsOverWriteModeEnabled()))
                 {
-                    retValue = i;
-                    return retValue;
+                    return i;
                 }
             }
-            retValue = 0;
-            return retValue;
+            return 0;
         }
         /// <summary>
         /// Positions past the current value are ignored silently. The uppercase check uses the
@@ -787,7 +777,6 @@ namespace solvoVia.wpf
         /// </summary>
         public int NextEditPos(int iPos)
         {
-            int retValue;
             if (iPos == -1)
             {
                 iPos = oEditOwner.__CurPos + 1;
@@ -800,12 +789,10 @@ namespace solvoVia.wpf
                 if (IsEditTemplChar(cTemplChar)
                     || nType == SLEType.Numeric && cTemplChar == "." && wOverWrite != overwriteBehavior.Always && (wOverWrite != overwriteBehavior.Onkey || !IsOverWriteModeEnabled()))
                 {
-                    retValue = i;
-                    return retValue;
+                    return i;
                 }
             }
-            retValue = iPos;
-            return retValue;
+            return iPos;
         }
         /// <summary>
         /// The typed character is written at iPos, and the character it displaces (cOut) is carried
@@ -895,17 +882,14 @@ namespace solvoVia.wpf
         }
         public bool IsValidChar(string cChar, int iPos, bool lIgnoreBlank)
         {
-            bool retValue = MatchesTemplChar(cChar, TemplatePos(sTemplate, iPos), lIgnoreBlank);
-            return retValue;
+            return MatchesTemplChar(cChar, TemplatePos(sTemplate, iPos), lIgnoreBlank);
         }
         public bool IsOverWriteModeEnabled()
         {
-            bool retValue;
             byte[] testArray = new byte[256];
             rightSLE_WPF.Functions.GetKeyboardState(testArray);
             // reversed for some reason
-            retValue = (testArray[45] & 1) == 0;
-            return retValue;
+            return (testArray[45] & 1) == 0;
         }
         /// <summary>
         /// The order of checks matters. In numeric fields, non-edit characters other than "." are
@@ -976,8 +960,7 @@ namespace solvoVia.wpf
         {
             get
             {
-                string retValue = sPicture;
-                return retValue;
+                return sPicture;
             }
             // The setter parses picture functions first, then builds sTemplate and iTemplLen from
             // the rest. Every position helper depends on these two fields, so they must be rebuilt
@@ -1070,15 +1053,13 @@ namespace solvoVia.wpf
         /// </summary>
         public string SetField(string cText, int nMult)
         {
-            string retValue;
             string cTemp = RemoveFormatting(cText);
             if (!double.TryParse(cTemp, out double tempOut))
             {
                 tempOut = 0;
             }
             cTemp = rightSLE_WPF.Functions.Transform(tempOut * nMult, sPicture);
-            retValue = cTemp;
-            return retValue;
+            return cTemp;
         }
         /// <summary>
         /// Only digits and the decimal separator survive this filter, so signs, currency symbols
@@ -1086,7 +1067,7 @@ namespace solvoVia.wpf
         /// </summary>
         public string RemoveFormatting(string cText)
         {
-            string retValue, cRetVal;
+            string cRetVal;
             int iLen, nPos;
             string cTemp;
             if (cText.IndexOf(cThousSep) > -1)
@@ -1134,8 +1115,7 @@ namespace solvoVia.wpf
                     }
                 }
             }
-            retValue = cRetVal;
-            return retValue;
+            return cRetVal;
         }
         /// <summary>
         /// All positions in this class are 1-based. Out-of-range positions, including 0, return ""
@@ -1143,37 +1123,32 @@ namespace solvoVia.wpf
         /// </summary>
         public string TemplatePos(string c, int iPos)
         {
-            string retValue;
             string cRet = "";
             if (iPos > 0 && iPos <= c.Length)
             {
                 cRet = c.Substring(iPos - 1, 1);
             }
-            retValue = cRet;
-            return retValue;
+            return cRet;
         }
         public string Template
         {
             get
             {
-                string retValue = sTemplate;
-                return retValue;
+                return sTemplate;
             }
         }
         public int TemplateLength
         {
             get
             {
-                int retValue = iTemplLen;
-                return retValue;
+                return iTemplLen;
             }
         }
         public SLEType Type
         {
             get
             {
-                SLEType retValue = nType;
-                return retValue;
+                return nType;
             }
             // Changing the type does not rebuild the template. It only re-renders the current
             // value, numerically or not.
@@ -1191,16 +1166,14 @@ namespace solvoVia.wpf
         {
             get
             {
-                int retValue = sTemplate.IndexOf(".") + 1;
-                return retValue;
+                return sTemplate.IndexOf(".") + 1;
             }
         }
         public bool IsEmpty
         {
             get
             {
-                bool retValue = sValue == EmptyValue;
-                return retValue;
+                return sValue == EmptyValue;
             }
         }
         public string Text
@@ -1238,8 +1211,6 @@ namespace solvoVia.wpf
         {
             get
             {
-                string retValue;
-
                 string cTemp = "";
 
                 // Only the text after the first "$" is kept, so anything before it is dropped from
@@ -1304,8 +1275,7 @@ namespace solvoVia.wpf
                         cTemp = $"{cTemp}{cTemplChar}";
                     }
                 }
-                retValue = cTemp;
-                return retValue;
+                return cTemp;
             }
         }
     }
