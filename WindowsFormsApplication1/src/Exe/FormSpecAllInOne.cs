@@ -39,11 +39,9 @@ namespace WindowsFormsApplication1.Exe
 			string[] aArgs = System.Environment.GetCommandLineArgs();
 			string cForm = aArgs.Length > 1 ? aArgs[1] : "";
 			System.Windows.Forms.Application.Run(cForm == "Form1" ? new Form1() : cForm == "Form3" ? new Form3() : (System.Windows.Forms.Form)new Form2());
-			int ret;
-			ret = default(int);
 			System.GC.Collect();
 			System.GC.WaitForPendingFinalizers();
-			return ret;
+			return 0;
 		}
 	}
 }

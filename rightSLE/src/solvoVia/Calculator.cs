@@ -38,13 +38,11 @@ namespace solvoVia
 
         public string BMemRecall()
         {
-            string result;
             // SubStr2 from position 3 drops the leading "M=" that MemoryText adds, leaving only
             // the padded number.
             string tols = SubStr2(MemoryText, 3);
             DoOperation("");
-            result = tols;
-            return result;
+            return tols;
         }
 
         public void BMemTimes(string cDisplay)
@@ -336,7 +334,6 @@ namespace solvoVia
         public double MyDiv(double fInXVal
         , double fInYVal)
         {
-            double result;
             double fCal2;
             // Division by zero returns 0 and latches lError; the caller's next Real8ToString then
             // shows "Error".
@@ -347,8 +344,7 @@ namespace solvoVia
             }
             else
                 fCal2 = fInXVal / fInYVal;
-            result = fCal2;
-            return result;
+            return fCal2;
         }
 
         public bool ProcessEnter()

@@ -73,7 +73,6 @@ namespace solvoVia
 
       	protected override void OnMouseDown(MouseEventArgs e)
       	{
-	        Calendar key = this;
 	        DateTime dClickedDate;
 	        int      iY = 0;
 	        int      iX = 0;
@@ -107,7 +106,6 @@ namespace solvoVia
 
 		public void MoveYears(int n)
 		{
-	    	Calendar key = this;
 	    	try
 	    	{
 	        	DateTime dTemp;
@@ -144,8 +142,8 @@ namespace solvoVia
 	        	this.iYear = dTemp.Year;
 	        	// Invalidate followed by Update forces the repaint to happen now instead of
 	        	// waiting for the message queue.
-	        	key.Invalidate();
-	        	key.Update();
+	        	this.Invalidate();
+	        	this.Update();
 	    	}
 	    	catch
 	    	{
@@ -155,7 +153,6 @@ namespace solvoVia
       	protected override void OnKeyUp(KeyEventArgs e)
       	{
 	        bool lNotHandled = true;
-	        Calendar key = this;
 	        e.Handled = true;
 	        int iKeyCode = (int) e.KeyCode;
 	        switch (System.Convert.ToChar(iKeyCode))
@@ -163,42 +160,42 @@ namespace solvoVia
 	            // Keys.Right. Each case compares the numeric key code as a char, so the Keys
 	            // values for the arrow and paging keys show up as these characters.
 	            case '\x0027':
-	                key.MoveDays(1);
+	                this.MoveDays(1);
 	                break;
 
 	            // Keys.Left.
 	            case '%':
-	                key.MoveDays(-1);
+	                this.MoveDays(-1);
 	                break;
 
 	            // Keys.Up moves one week back, one row up in the grid.
 	            case '&':
-	                key.MoveDays(-7);
+	                this.MoveDays(-7);
 	                break;
 
 	            // Keys.Down moves one week forward.
 	            case '(':
-	                key.MoveDays(7);
+	                this.MoveDays(7);
 	                break;
 
 	            // Keys.PageUp.
 	            case '!':
-	                key.MoveMonths(-1);
+	                this.MoveMonths(-1);
 	                break;
 
 	            // Keys.PageDown.
 	            case '"':
-	                key.MoveMonths(1);
+	                this.MoveMonths(1);
 	                break;
 
 	            // Keys.Home.
 	            case '$':
-	                key.MoveFirstOfMonth();
+	                this.MoveFirstOfMonth();
 	                break;
 
 	            // Keys.End.
 	            case '#':
-	                key.MoveLastOfMonth();
+	                this.MoveLastOfMonth();
 	                break;
 
 	            default:
@@ -215,7 +212,6 @@ namespace solvoVia
 
 		public void MonthMenuClick(System.Object o, EventArgs e)
 		{
-	    	Calendar key = this;
 	    	try
 	    	{
 	        	MenuItem mItem = (MenuItem) o;
@@ -241,8 +237,8 @@ namespace solvoVia
 
 	        	this.dCurrent = dTemp;
 	        	this.iMonth = dTemp.Month;
-	        	key.Invalidate();
-	        	key.Update();
+	        	this.Invalidate();
+	        	this.Update();
 	    	}
 	    	catch
 	    	{
@@ -251,14 +247,13 @@ namespace solvoVia
 
       	protected override void OnPaint(PaintEventArgs e)
       	{
-          	Calendar     key = this;
           	oGraphics = e.Graphics;
-          	key.Draw3DBox(  y1, x1,
+          	this.Draw3DBox(  y1, x1,
                         	liRight, liTop-1);
-          	key.DrawOutLine();
-          	key.DrawDays();
-          	key.DrawArrows();
-          	key.HighlightDay();
+          	this.DrawOutLine();
+          	this.DrawDays();
+          	this.DrawArrows();
+          	this.HighlightDay();
       	}
 
 
@@ -273,7 +268,6 @@ namespace solvoVia
 	    	}
 	    	set
 	    	{
-	        	Calendar key = this;
 	        	if (value != this.dCurrent)
 	        	{
 	            	// A value in a different month or year than the displayed grid needs a full
@@ -287,19 +281,19 @@ namespace solvoVia
 	                	this.iYear = value.Year;
 	                	this.iMonth = value.Month;
 
-	                	key.Invalidate();
-	                	key.Update();
+	                	this.Invalidate();
+	                	this.Update();
 	            	}
 	            	else
 	            	{
 	                	// Same partial-redraw order as the move methods: unhighlight the old cell,
 	                	// set the date, highlight the new cell.
-	                	IntPtr CurrentHandle = key.Handle;
+	                	IntPtr CurrentHandle = this.Handle;
 	                	this.oGraphics = Graphics.FromHwnd(CurrentHandle);
 
-	                	key.UnHighlightDay();
+	                	this.UnHighlightDay();
 	                	this.dCurrent = value;
-	                	key.HighlightDay();
+	                	this.HighlightDay();
 	                	this.oGraphics.Dispose();
 	            	}
 	        	}
@@ -310,7 +304,6 @@ namespace solvoVia
 
       	protected override void OnMouseUp(MouseEventArgs e)
       	{
-	        Calendar key = this;
 	        try
 	        {
 	            int      y;
@@ -337,19 +330,19 @@ namespace solvoVia
 	                // before the click is handled.
 	                if (this.oYearSle != null)
 	                {
-	                    key.handleYearSLE();
+	                    this.handleYearSLE();
 	                }
 	                // The leftmost and rightmost 20 pixels of the header hold the arrows drawn by
 	                // DrawArrows.
 	                if (x < 20)
 	                {
-	                    key.MoveMonths(-1);
+	                    this.MoveMonths(-1);
 	                }
 	                else
 	                {
 	                    if (x > (this.liRight - 20))
 	                    {
-	                        key.MoveMonths(1);
+	                        this.MoveMonths(1);
 	                    }
 	                    else
 	                    {
@@ -357,13 +350,13 @@ namespace solvoVia
 	                        // tests rely on at least one paint having happened.
 	                        if (global::rightSLE.Functions.PointInSide(ref rMonthRect, x, y))
 	                        {
-	                            key.EditMonth();
+	                            this.EditMonth();
 	                        }
 	                        else
 	                        {
 	                            if (global::rightSLE.Functions.PointInSide(ref rYearRect, x, y))
 	                            {
-	                                key.EditYear();
+	                                this.EditYear();
 	                            }
 	                        }
 	                    }
@@ -375,9 +368,9 @@ namespace solvoVia
 	                {
 	                    if (this.oYearSle != null)
 	                    {
-	                        key.handleYearSLE();
+	                        this.handleYearSLE();
 	                    }
-	                    dDay = key.CastRowCol2Date(newRow, newCol);
+	                    dDay = this.CastRowCol2Date(newRow, newCol);
 	                    if (!VulcanRTFuncs.Functions.Empty(oDateRange))
 	                    {
 	                        if (dDay < oDateRange.Min || dDay > oDateRange.Max )
@@ -394,9 +387,9 @@ namespace solvoVia
 	                        CurrentHandle = this.Handle;
 	                        this.oGraphics = Graphics.FromHwnd(CurrentHandle);
 
-	                        key.UnHighlightDay();
+	                        this.UnHighlightDay();
 	                        this.dCurrent = dDay;
-	                        key.HighlightDay();
+	                        this.HighlightDay();
 	                        this.oGraphics.Dispose();
 	                    }
 	                }
@@ -409,10 +402,9 @@ namespace solvoVia
 
 		protected override void OnParentChanged(EventArgs e)
 		{
-	    	Calendar key = this;
 	    	// The owning form is looked up when the parent changes. The optional callbacks below
 	    	// are detected once here by name, and later calls depend on the flags set now.
-	    	this.Owner = key.FindForm();
+	    	this.Owner = this.FindForm();
 
 	    	this.aMonthsbyName = new string[11 + 1];
 	    	for (int nLoop = 1; nLoop <= 12; nLoop += 1)
@@ -460,11 +452,10 @@ namespace solvoVia
 	    	{
 	        	this.lDayCallback = true;
 	    	}
-	    	key.Focus();
+	    	this.Focus();
 		}
       	protected override void OnMouseDoubleClick(MouseEventArgs e)
       	{
-        	Calendar key = this;
         	DateTime dClickedDate, dCurrentDate;
         	int      iY = 0;
         	int      iX = 0;
@@ -474,9 +465,9 @@ namespace solvoVia
             	// not a form, the cast throws and the catch ignores the double-click.
             	Form fForm = (Form) this.Owner;
             	dCurrentDate = dCurrent;
-           		if (key.isMouseInCalendar(e, ref iX, ref iY))
+           		if (this.isMouseInCalendar(e, ref iX, ref iY))
            		{
-               		dClickedDate = key.CastRowCol2Date(iX, iY);
+               		dClickedDate = this.CastRowCol2Date(iX, iY);
                		if (!VulcanRTFuncs.Functions.Empty(oDateRange))
                		{
                    		if (dClickedDate < oDateRange.Min || dClickedDate > oDateRange.Max)
@@ -545,7 +536,6 @@ namespace solvoVia
 	     /// </summary>
 		public int CastDate2Column(DateTime dDate)
 		{
-	        int dayNumberInCalendar;
 	        // DoW is 1 to 7. Subtracting (first day - 1) shifts the grid so the chosen first
 	        // weekday lands in column 1. Example: with a first day of 2, a DoW of 1 gives 0, which
 	        // wraps to 7, so that day takes the last column.
@@ -554,14 +544,12 @@ namespace solvoVia
 	        {
 	            nColumn += 7;
 	        }
-	        dayNumberInCalendar = nColumn;
-	        return dayNumberInCalendar;
+	        return nColumn;
 
 		}
 
 		public void DrawDays()
 		{
-	         Calendar key = this;
 	        try
 	        {
 	            string cDate;
@@ -687,7 +675,7 @@ namespace solvoVia
 	            iEnd = (__VODate) dLastDay - (__VODate) dFirstDay + 1;
 	            _dScrap = dFirstDay;
 	            iPrintCol = 1;
-	            iCol = key.CastDate2Column(dFirstDay);
+	            iCol = this.CastDate2Column(dFirstDay);
 
 	            cDate = Functions.NTrim(Functions.Year((__VODate) dCurrent)) + "/" + Functions.StrZero(Functions.Month((__VODate) dCurrent), 2) + "/";
 	            imgSpace = (int) Functions.Integer(this.liWidth / 7);
@@ -709,13 +697,13 @@ namespace solvoVia
 	                {
 	                    if (_dScrap < oDateRange.Min || _dScrap > oDateRange.Max)
 	                    {
-	                        long nFinder = key.isInHoliday(dDay);
+	                        long nFinder = this.isInHoliday(dDay);
 	                        if (nFinder >= 0L)
 	                        {
 	                            // A holiday cell is filled in the holiday's colour, inset slightly
 	                            // so the grid lines stay visible, and its number is then drawn in
 	                            // red.
-	                            oWhiteBrush = key.CreateBrushFromHoliday((int) nFinder);
+	                            oWhiteBrush = this.CreateBrushFromHoliday((int) nFinder);
 	                            rCell.Bottom = rCell.Bottom - 2;
 	                            rCell.Left = rCell.Left + 3;
 	                            rRect = new Rectangle( rCell.Left, rCell.Top,
@@ -734,10 +722,10 @@ namespace solvoVia
 	                    }
 	                    else
 	                    {
-	                        long nFinder = key.isInHoliday(dDay);
+	                        long nFinder = this.isInHoliday(dDay);
 	                        if (nFinder >= 0L)
 	                        {
-	                            oWhiteBrush = key.CreateBrushFromHoliday((int) nFinder);
+	                            oWhiteBrush = this.CreateBrushFromHoliday((int) nFinder);
 	                            rCell.Bottom = rCell.Bottom - 2;
 	                            rCell.Left = rCell.Left + 3;
 	                            rRect = new Rectangle( rCell.Left, rCell.Top,
@@ -758,10 +746,10 @@ namespace solvoVia
 	                }
 	                else
 	                {
-	                    long nFinder = key.isInHoliday(dDay);
+	                    long nFinder = this.isInHoliday(dDay);
 	                    if (nFinder >= 0L)
 	                    {
-	                        oWhiteBrush = key.CreateBrushFromHoliday((int) nFinder);
+	                        oWhiteBrush = this.CreateBrushFromHoliday((int) nFinder);
 	                        rCell.Bottom = rCell.Bottom - 2;
 	                        rCell.Left = rCell.Left + 3;
 	                        rRect = new Rectangle( rCell.Left, rCell.Top,
@@ -808,23 +796,18 @@ namespace solvoVia
 		}
         public DateTime CastRowCol2Date(int nRow, int nCol)
         {
-            Calendar key = this;
-            DateTime dayReturned;
             DateTime dCurrentDate = dCurrent;
             DateTime dFirstDayOfCurrentMonth = new DateTime(dCurrentDate.Year, dCurrentDate.Month, 1);
-            int      nFirstDayInCurrentMonth = key.CastDate2Column(dFirstDayOfCurrentMonth);
+            int      nFirstDayInCurrentMonth = this.CastDate2Column(dFirstDayOfCurrentMonth);
             // The offset is counted from day 1 of the current month, so a column left of the first
             // day's column, or row 0, gives dates in the previous month, and late cells can give
             // dates in the next month. Example: first day in column 3, row 1, column 1 gives the
             // 1st minus 2 days.
-            DateTime dReturned = (DateTime) ((__VODate)dFirstDayOfCurrentMonth + 7 * (nRow - 1) + (nCol - nFirstDayInCurrentMonth));
-            dayReturned = dReturned;
-            return dayReturned;
+            return (DateTime) ((__VODate)dFirstDayOfCurrentMonth + 7 * (nRow - 1) + (nCol - nFirstDayInCurrentMonth));
         }
 
         public System.Drawing.Brush CreateBrushFromHoliday(int nPos)
         {
-            System.Drawing.Brush brushReturned;
             System.Drawing.Brush oThisBrush;
             Color oThisColor;
             // The list is an untyped ArrayList, so every element must be a Days, or this cast
@@ -832,8 +815,7 @@ namespace solvoVia
             Days dThis = (Days) this.ListHolidays[nPos];
             oThisColor = dThis.Color;
             oThisBrush = new SolidBrush(oThisColor);
-            brushReturned = oThisBrush;
-            return brushReturned;
+            return oThisBrush;
         }
 
 		public void DrawArrows()
@@ -1037,24 +1019,22 @@ namespace solvoVia
 
       	public void handleYearSLE()
       	{
-        	Calendar key = this;
         	if (this.oYearSle != null)
         	{
             	// The typed year is turned into a difference so that MoveYears can reuse its
             	// leap-day and range handling.
             	int iYear = (int) this.oYearSle.Value - CurrentDate.Year;
 
-            	key.MoveYears(iYear);
+            	this.MoveYears(iYear);
 
             	this.Controls.Remove(this.oYearSle);
             	this.oYearSle.Dispose();
             	oYearSle = null;
-            	key.Focus();
+            	this.Focus();
         	}
         }
       	public void HighlightDay()
       	{
-	        Calendar key = this;
 	        int      newRow, newCol;
 	        Brush    myBrush;
 	        StringFormat oFormat;
@@ -1095,7 +1075,7 @@ namespace solvoVia
 	        );
 	        oGraphics.FillRectangle(myBrush, rRect);
 
-	        int iPosition = key.isInHoliday(tDate);
+	        int iPosition = this.isInHoliday(tDate);
 	        if (iPosition >= 0)
 	        {
 	            myBrush = new SolidBrush(Color.FromArgb(255, 0, 0));
@@ -1120,7 +1100,6 @@ namespace solvoVia
       	}
 		public void MoveMonths(int n)
 		{
-	    	Calendar key = this;
 	    	try
 	    	{
 	        	DateTime dTemp;
@@ -1180,8 +1159,8 @@ namespace solvoVia
 	        	this.dCurrent = dTemp;
 	        	this.iMonth = dTemp.Month;
 	        	this.iYear = dTemp.Year;
-	        	key.Invalidate();
-	        	key.Update();
+	        	this.Invalidate();
+	        	this.Update();
 	    	}
 	    	catch
 	    	{
@@ -1189,7 +1168,6 @@ namespace solvoVia
 		}
       	public void MoveFirstOfMonth()
       	{
-        	Calendar key = this;
         	try
         	{
             	DateTime dTemp = global::rightSLE.Functions.FirstDayofMonth(this.dCurrent);
@@ -1212,9 +1190,9 @@ namespace solvoVia
             	// UnHighlightDay must run before dCurrent changes, since it locates the cell from
             	// dCurrent. Swapping these two lines would repaint the new cell and leave the old
             	// highlight.
-            	key.UnHighlightDay();
+            	this.UnHighlightDay();
             	this.dCurrent = dTemp;
-            	key.HighlightDay();
+            	this.HighlightDay();
             	this.oGraphics.Dispose();
         	}
         	catch
@@ -1223,7 +1201,6 @@ namespace solvoVia
       	}
       	public void MoveLastOfMonth()
       	{
-        	Calendar key = this;
         	try
         	{
             	DateTime dTemp = global::rightSLE.Functions.LastDayofMonth(this.dCurrent);
@@ -1237,9 +1214,9 @@ namespace solvoVia
             	}
             	IntPtr CurrentHandle = this.Handle;
             	this.oGraphics = Graphics.FromHwnd(CurrentHandle);
-            	key.UnHighlightDay();
+            	this.UnHighlightDay();
             	this.dCurrent = dTemp;
-            	key.HighlightDay();
+            	this.HighlightDay();
             	this.oGraphics.Dispose();
         	}
         	catch
@@ -1248,7 +1225,6 @@ namespace solvoVia
       	}
       	public void MoveDays(int n)
       	{
-        	Calendar key = this;
         	try
         	{
             	DateTime dTemp = (DateTime) ((__VODate)this.dCurrent + n);
@@ -1271,17 +1247,17 @@ namespace solvoVia
                 	this.iYear = dTemp.Year;
                 	this.iMonth = dTemp.Month;
 
-                	key.Invalidate();
-                	key.Update();
+                	this.Invalidate();
+                	this.Update();
             	}
             	else
             	{
                 	IntPtr CurrentHandle = this.Handle;
                 	this.oGraphics = Graphics.FromHwnd(CurrentHandle);
 
-                	key.UnHighlightDay();
+                	this.UnHighlightDay();
                 	this.dCurrent = dTemp;
-                	key.HighlightDay();
+                	this.HighlightDay();
                 	this.oGraphics.Dispose();
             	}
         	}
@@ -1291,7 +1267,6 @@ namespace solvoVia
       	}
       	public void UnHighlightDay()
       	{
-	        Calendar key = this;
 	        int nSelectedColumn = this.CurrentColumnNumber;
 	        int nSelectedRow = this.CurrentRowNumber;
 
@@ -1319,10 +1294,10 @@ namespace solvoVia
 	        rCell.Right = rCell.Left + (this.liWidth / 7 - 1 );
 	        rCell.Bottom = rCell.Top + (this.liHeight / 7 - 1);
 
-	        int nFind = key.isInHoliday(tDate);
+	        int nFind = this.isInHoliday(tDate);
 	        if (nFind >= 0)
 	        {
-	            oLightBrush = key.CreateBrushFromHoliday(nFind);
+	            oLightBrush = this.CreateBrushFromHoliday(nFind);
 	        }
 	        else
 	        {
@@ -1362,7 +1337,7 @@ namespace solvoVia
 	        oGraphics.DrawString(cLine, normFont, oLightBrush, rRect, oFormat);
 
 	        // The grid is redrawn to repair lines that the refill overlapped.
-	        key.DrawOutLine();
+	        this.DrawOutLine();
 
       	}
 
@@ -1370,8 +1345,7 @@ namespace solvoVia
       	{
 	    	get
 	    	{
-	        	Calendar key = this;
-	        	int      nColumn = key.CastDate2Column(dCurrent);
+	        	int      nColumn = this.CastDate2Column(dCurrent);
 	        	return nColumn;
 	    	}
       	}
@@ -1380,10 +1354,9 @@ namespace solvoVia
       	{
 	    	get
 	    	{
-	        	Calendar key = this;
 	        	int nRow;
 	        	DateTime dFirstDayOfCurrentMonth = global::rightSLE.Functions.FirstDayofMonth(this.dCurrent);
-	        	int      nFirstDayInCurrentMonth = key.CastDate2Column(dFirstDayOfCurrentMonth);
+	        	int      nFirstDayInCurrentMonth = this.CastDate2Column(dFirstDayOfCurrentMonth);
 	        	// This is the zero-based cell index of the day, divided into weeks, counted from
 	        	// row 1. Example: the first day is in column 3. Day 5 gives (5+3-2)/7+1 = 1. Day 6
 	        	// gives (6+1)/7+1 = 2, the first cell of the second row.
@@ -1396,14 +1369,13 @@ namespace solvoVia
       	{
 	    	set
 	    	{
-	        	Calendar key = this;
 	        	// Unlike CurrentDate, this always forces a full repaint and applies no range
 	        	// check.
 	        	this.dCurrent = value;
 	        	this.iYear = value.Year;
 	        	this.iMonth = value.Month;
-	        	key.Invalidate();
-	        	key.Update();
+	        	this.Invalidate();
+	        	this.Update();
 	    	}
       	}
       	public wmDateRange DateRange
