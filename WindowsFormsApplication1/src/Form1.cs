@@ -12,8 +12,8 @@ namespace WindowsFormsApplication1
 			// The InitializeComponent() call is required for Windows Forms designer support.
 			//
 			this.InitializeComponent();
-			((solvoVia.SLE)this.rightSLE1).Value = "FieldSpec:='Char_50_Caps'  ProcessEnter:=Ignore";
-			((solvoVia.SLE)this.rightSLE2).Value = "FieldSpec:=NULL  ProcessEnter:=Auto";
+			this.rightSLE1.Value = "FieldSpec:='Char_50_Caps'  ProcessEnter:=Ignore";
+			this.rightSLE2.Value = "FieldSpec:=NULL  ProcessEnter:=Auto";
 		}
 	}
 }

@@ -40,34 +40,34 @@ namespace rightSLE_Test_from_Vulcan.Exe {
         public static void Start() {
             // The runtime must be initialized before the first QOut call, which depends on it.
             Module1.InitializeRuntime();
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("This is rightSLE's initial default setting for processing Enter:"),__Usual.op_Implicit((object)solvoVia.SLE.DefaultProcessEnter));
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("This is rightSLE's initial default setting for processing Arrow:"),__Usual.op_Implicit((object)solvoVia.SLE.DefaultProcessArrow));
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("   This is rightSLE's initial default setting for the InsertKey:"),__Usual.op_Implicit((object)solvoVia.SLE.DefaultOverwrite));
+            VulcanRTFuncs.Functions.QOut("This is rightSLE's initial default setting for processing Enter:",__Usual.op_Implicit(solvoVia.SLE.DefaultProcessEnter));
+            VulcanRTFuncs.Functions.QOut("This is rightSLE's initial default setting for processing Arrow:",__Usual.op_Implicit(solvoVia.SLE.DefaultProcessArrow));
+            VulcanRTFuncs.Functions.QOut("   This is rightSLE's initial default setting for the InsertKey:",__Usual.op_Implicit(solvoVia.SLE.DefaultOverwrite));
             VulcanRTFuncs.Functions.QOut();
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Changing RightSLE's defaults"));
+            VulcanRTFuncs.Functions.QOut("Changing RightSLE's defaults");
             // The defaults are changed before o1 and o2 are created, so both start out with the
             // changed values.
             SetupRightSLE();
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("This is rightSLE's current default setting for processing Enter:"),__Usual.op_Implicit((object)solvoVia.SLE.DefaultProcessEnter));
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("This is rightSLE's current default setting for processing Arrow:"),__Usual.op_Implicit((object)solvoVia.SLE.DefaultProcessArrow));
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("   This is rightSLE's current default setting for the InsertKey:"),__Usual.op_Implicit((object)solvoVia.SLE.DefaultOverwrite));
+            VulcanRTFuncs.Functions.QOut("This is rightSLE's current default setting for processing Enter:",__Usual.op_Implicit(solvoVia.SLE.DefaultProcessEnter));
+            VulcanRTFuncs.Functions.QOut("This is rightSLE's current default setting for processing Arrow:",__Usual.op_Implicit(solvoVia.SLE.DefaultProcessArrow));
+            VulcanRTFuncs.Functions.QOut("   This is rightSLE's current default setting for the InsertKey:",__Usual.op_Implicit(solvoVia.SLE.DefaultOverwrite));
             VulcanRTFuncs.Functions.QOut();
             var o1 = new solvoVia.rightSLE();
             var o2 = new solvoVia.rightSLE();
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Initial effective Arrow behaviour on o1:"),__Usual.op_Implicit((object)((solvoVia.SLE)o1).EffectiveProcessArrow));
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Initial effective Arrow behaviour on o2:"),__Usual.op_Implicit((object)((solvoVia.SLE)o2).EffectiveProcessArrow));
+            VulcanRTFuncs.Functions.QOut("Initial effective Arrow behaviour on o1:",__Usual.op_Implicit(o1.EffectiveProcessArrow));
+            VulcanRTFuncs.Functions.QOut("Initial effective Arrow behaviour on o2:",__Usual.op_Implicit(o2.EffectiveProcessArrow));
             VulcanRTFuncs.Functions.QOut();
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Changing o1's Arrow setting to Process"));
+            VulcanRTFuncs.Functions.QOut("Changing o1's Arrow setting to Process");
             // This is set on o1 only, so o2 still reports the default.
             o1.ProcessArrow = solvoVia.KeyHandling.Process;
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Current effective Arrow behaviour on o1:"),__Usual.op_Implicit((object)((solvoVia.SLE)o1).EffectiveProcessArrow));
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Current effective Arrow behaviour on o2:"),__Usual.op_Implicit((object)((solvoVia.SLE)o2).EffectiveProcessArrow));
+            VulcanRTFuncs.Functions.QOut("Current effective Arrow behaviour on o1:",__Usual.op_Implicit(o1.EffectiveProcessArrow));
+            VulcanRTFuncs.Functions.QOut("Current effective Arrow behaviour on o2:",__Usual.op_Implicit(o2.EffectiveProcessArrow));
             VulcanRTFuncs.Functions.QOut();
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Changing o1's Arrow setting to Auto"));
+            VulcanRTFuncs.Functions.QOut("Changing o1's Arrow setting to Auto");
             // With Auto, o1 again reports the class default, the same as o2.
             o1.ProcessArrow = solvoVia.KeyHandling.Auto;
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Current effective Arrow behaviour on o1:"),__Usual.op_Implicit((object)((solvoVia.SLE)o1).EffectiveProcessArrow));
-            VulcanRTFuncs.Functions.QOut(__Usual.op_Implicit("Current effective Arrow behaviour on o2:"),__Usual.op_Implicit((object)((solvoVia.SLE)o2).EffectiveProcessArrow));
+            VulcanRTFuncs.Functions.QOut("Current effective Arrow behaviour on o1:",__Usual.op_Implicit(o1.EffectiveProcessArrow));
+            VulcanRTFuncs.Functions.QOut("Current effective Arrow behaviour on o2:",__Usual.op_Implicit(o2.EffectiveProcessArrow));
             VulcanRTFuncs.Functions.QOut();
             // The program waits for a key so the output stays visible.
             VulcanRTFuncs.Functions._wait();

@@ -417,7 +417,7 @@ namespace rightSLE
 			{
 				// Padding to the mask length lets every source position index the string. The
 				// positions below are 1-based.
-				c = VulcanRTFuncs.Functions.Pad((object)c,nMaskLength);
+				c = VulcanRTFuncs.Functions.Pad(c,nMaskLength);
 				cRet = "";
 				nSource = 1;
 				for(nPlace = 1;nPlace <= nMaskLength;nPlace++)

@@ -39,12 +39,12 @@ namespace solvoVia
         {
             System.Windows.Forms.FolderBrowserDialog filedlg = new System.Windows.Forms.FolderBrowserDialog();
             // A non-empty field preselects its current text as the folder.
-            if (((SLE)this).Text.Length > 0)
-                filedlg.SelectedPath = ((SLE)this).Text;
+            if (this.Text.Length > 0)
+                filedlg.SelectedPath = this.Text;
             if (!Empty((__Usual)sTitle))
                 filedlg.Description = sTitle;
             if (filedlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                ((SLE)this).Text = filedlg.SelectedPath;
+                this.Text = filedlg.SelectedPath;
             Focus();
         }
 

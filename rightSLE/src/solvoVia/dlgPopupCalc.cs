@@ -55,7 +55,7 @@ namespace solvoVia
             {
                 // The field's display formatting is stripped so the calculator parses a bare
                 // number.
-                string cCal2 = oCalcSLE.RemoveFormatting(((SLE)oCalcSLE).Text);
+                string cCal2 = oCalcSLE.RemoveFormatting(oCalcSLE.Text);
                 oCalculator = new Calculator();
                 WireEvents();
                 oCalculator.Text = cCal2;

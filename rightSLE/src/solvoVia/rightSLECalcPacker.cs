@@ -48,11 +48,11 @@ namespace solvoVia
 			{
 				// With a picture, the formatted text is turned back into a plain number before
 				// display.
-				cString = VulcanRTFuncs.Functions.Str(new Vulcan.__Usual[] {VulcanRTFuncs.Functions.Unformat(((SLE)this).Text, oEditString.Picture, "N")});
+				cString = VulcanRTFuncs.Functions.Str(new Vulcan.__Usual[] {VulcanRTFuncs.Functions.Unformat(this.Text, oEditString.Picture, "N")});
 			}
 			else
 			{
-				cString = ((SLE)this).Text;
+				cString = this.Text;
 			}
 			oDialog = new dlgPopupCalc(this.Owner, this);
 			this.SetOrigin(oDialog);
@@ -73,7 +73,7 @@ namespace solvoVia
 				else
 				{
 					cString = oDialog.Value;
-					((SLE)this).Text = cString;
+					this.Text = cString;
 				}
 				this.Modified = true;
 			}
@@ -122,7 +122,7 @@ namespace solvoVia
 					}
 					else
 					{
-						((SLE)this).Text = System.DateTime.Today.ToString("d");
+						this.Text = System.DateTime.Today.ToString("d");
 					}
 					this.Modified = true;
 				}
@@ -380,7 +380,7 @@ namespace solvoVia
 			try
 			{
 				// An empty VO date is turned into today so the calendar opens on a real date.
-				var dInit = Convert.ToDateTime(((SLE)oDateSLE).Text);
+				var dInit = Convert.ToDateTime(oDateSLE.Text);
 				if (dInit == (System.DateTime)new Vulcan.__VODate(0L))
 				{
 					dInit = System.DateTime.Today;

@@ -17,7 +17,7 @@ namespace solvoVia
 
         public SLEButton(rightSLE oSLE)
         {
-            this.oJoinedSLE = (rightSLE)oSLE;
+            this.oJoinedSLE = oSLE;
             this.nMessage = 0x203;
             this.Click += new EventHandler(this.SLEButtonClick);
         }
@@ -65,16 +65,16 @@ namespace solvoVia
 
         public wmDateRange(DateTime dMinDate, DateTime dMaxDate)
         {
-            this.dMin = (DateTime)dMinDate;
-            this.dMax = (DateTime)dMaxDate;
+            this.dMin = dMinDate;
+            this.dMax = dMaxDate;
         }
 
         public wmDateRange(string sMinDate, string sMaxDate)
         {
             // Parse throws on a null or unreadable string and uses the current culture's date
             // format.
-            this.dMin = (DateTime)System.DateTime.Parse(sMinDate);
-            this.dMax = (DateTime)System.DateTime.Parse(sMaxDate);
+            this.dMin = System.DateTime.Parse(sMinDate);
+            this.dMax = System.DateTime.Parse(sMaxDate);
         }
 
         // Properties
@@ -86,7 +86,7 @@ namespace solvoVia
             }
             set
             {
-                this.dMax = (DateTime)value;
+                this.dMax = value;
             }
         }
 
@@ -98,7 +98,7 @@ namespace solvoVia
             }
             set
             {
-                this.dMin = (DateTime)value;
+                this.dMin = value;
             }
         }
 
@@ -150,7 +150,7 @@ namespace solvoVia
             {
                 // Interval is in milliseconds; the default of 500 refreshes the text twice a
                 // second.
-                this.myTimer.Interval = (int)this.nTimeOut;
+                this.myTimer.Interval = this.nTimeOut;
                 // Start point is taken on each Start, so Interval and the start time must be set
                 // before Start to apply to this run.
                 this.nStartSeconds = (__VOFloat)Seconds();
@@ -181,7 +181,7 @@ namespace solvoVia
         {
             set
             {
-                this.nStyle = (int)value;
+                this.nStyle = value;
             }
         }
 
@@ -189,7 +189,7 @@ namespace solvoVia
         {
             set
             {
-                this.nTimeOut = (int)value;
+                this.nTimeOut = value;
             }
         }
 

@@ -23,7 +23,7 @@ namespace TestrightSLEMini.Exe
             // Must run before the first window is created, or Windows Forms throws
             // InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run((Form) new Form1());
+            Application.Run(new Form1());
             GC.Collect();
             GC.WaitForPendingFinalizers();
             return 0;

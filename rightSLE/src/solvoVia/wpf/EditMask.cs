@@ -681,7 +681,7 @@ namespace solvoVia.wpf
             }
             else if (nKeyCode == (int)Key.Delete || nKeyCode == (int)Key.Back)
             {
-                iCurPos = (int)oEditOwner.__SavedCurPos;
+                iCurPos = oEditOwner.__SavedCurPos;
                 iSelEnd = iCurPos + oEditOwner.__SavedCurLen;
                 if (iCurPos != iSelEnd && (nKeyCode == (int)Key.Delete || nKeyCode == (int)Key.Back))
                 {
@@ -695,7 +695,7 @@ namespace solvoVia.wpf
                     {
                         oEditOwner.__CurPos = PrevEditPos(-1);
                     }
-                    iCurPos = (int)oEditOwner.__CurPos;
+                    iCurPos = oEditOwner.__CurPos;
                     bool lInvert = nType == SLEType.Numeric && (iCurPos < sValue.Length && sValue.IndexOf(cDecSep, iCurPos) + 1 > 0 || DecimalPos == 0);
                     if (iCurPos > 0 && iCurPos <= sValue.Length && sValue.Substring(iCurPos - 1, 1) != ".")
                     {
