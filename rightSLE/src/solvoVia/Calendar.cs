@@ -154,47 +154,39 @@ namespace solvoVia
       	{
 	        bool lNotHandled = true;
 	        e.Handled = true;
-	        int iKeyCode = (int) e.KeyCode;
-	        switch (System.Convert.ToChar(iKeyCode))
+	        switch (e.KeyCode)
 	        {
-	            // Keys.Right. Each case compares the numeric key code as a char, so the Keys
-	            // values for the arrow and paging keys show up as these characters.
-	            case '\x0027':
+	            case Keys.Right:
 	                this.MoveDays(1);
 	                break;
 
-	            // Keys.Left.
-	            case '%':
+	            case Keys.Left:
 	                this.MoveDays(-1);
 	                break;
 
-	            // Keys.Up moves one week back, one row up in the grid.
-	            case '&':
+	            // Up moves one week back, one row up in the grid.
+	            case Keys.Up:
 	                this.MoveDays(-7);
 	                break;
 
-	            // Keys.Down moves one week forward.
-	            case '(':
+	            // Down moves one week forward.
+	            case Keys.Down:
 	                this.MoveDays(7);
 	                break;
 
-	            // Keys.PageUp.
-	            case '!':
+	            case Keys.PageUp:
 	                this.MoveMonths(-1);
 	                break;
 
-	            // Keys.PageDown.
-	            case '"':
+	            case Keys.PageDown:
 	                this.MoveMonths(1);
 	                break;
 
-	            // Keys.Home.
-	            case '$':
+	            case Keys.Home:
 	                this.MoveFirstOfMonth();
 	                break;
 
-	            // Keys.End.
-	            case '#':
+	            case Keys.End:
 	                this.MoveLastOfMonth();
 	                break;
 

@@ -763,7 +763,7 @@ namespace solvoVia.wpf
             {
                 StringBuilder sTemp = new StringBuilder(sValue);
                 char cTemp = cChar[0];
-                if (oPictureFuncflags.funcArray[9] || iPos - 1 < sPicture.Length && sPicture.Substring(iPos - 1, 1) == "!")
+                if (oPictureFuncflags.funcArray[(int)TemplateInfo.ConvUpper] || iPos - 1 < sPicture.Length && sPicture.Substring(iPos - 1, 1) == "!")
                 {
                     cTemp = char.ToUpper(cTemp);
                 }
@@ -889,7 +889,7 @@ namespace solvoVia.wpf
             byte[] testArray = new byte[256];
             rightSLE_WPF.Functions.GetKeyboardState(testArray);
             // reversed for some reason
-            return (testArray[45] & 1) == 0;
+            return (testArray[rightSLE_WPF.Functions.VK_INSERT] & 1) == 0;
         }
         /// <summary>
         /// The order of checks matters. In numeric fields, non-edit characters other than "." are
@@ -985,8 +985,8 @@ namespace solvoVia.wpf
                     for (int i = 2; i <= iStart - 1; i++)
                     {
                         string cFuncName = TemplatePos(sPicture, i);
-                        // The flags are 1-based indexes into "BCDERXZ(!A". The code below relies
-                        // on 3 for D (date), 9 for "!" (uppercase) and 10 for A (letters only).
+                        // The flags are 1-based indexes into "BCDERXZ(!A", the order of the
+                        // TemplateInfo codes: D is SetDate, "!" ConvUpper and A AlphaOnly.
                         int iSet = "BCDERXZ(!A".IndexOf(cFuncName) + 1;
                         if (iSet > 0)
                         {
@@ -1021,7 +1021,7 @@ namespace solvoVia.wpf
                     sTemplate = sPicture.Substring(iStart);
                     iTemplLen = sTemplate.Length;
                 }
-                if ((nType == SLEType.Date || nType == SLEType.Character) && oPictureFuncflags.funcArray[3])
+                if ((nType == SLEType.Date || nType == SLEType.Character) && oPictureFuncflags.funcArray[(int)TemplateInfo.SetDate])
                 {
                     // With the D function, the template comes from the date format. Its length is
                     // taken before D, M and Y are replaced by 9, and the replacement keeps the
@@ -1034,11 +1034,11 @@ namespace solvoVia.wpf
                 // is set. The run is capped by the owner's MaxLength and the default size.
                 if (iTemplLen == 0)
                 {
-                    if (oPictureFuncflags.funcArray[10])
+                    if (oPictureFuncflags.funcArray[(int)TemplateInfo.AlphaOnly])
                     {
                         sTemplate = Functions.Replicate("A", (uint)Functions.Min(Functions.Min(TemplateInfo.DEFAULT_STRING_TEMPL_SIZE, oEditOwner.MaxLength), TemplateInfo.DEFAULT_STRING_TEMPL_SIZE));
                     }
-                    else if (oPictureFuncflags.funcArray[9])
+                    else if (oPictureFuncflags.funcArray[(int)TemplateInfo.ConvUpper])
                     {
                         sTemplate = Functions.Replicate("!", (uint)Functions.Min(Functions.Min(TemplateInfo.DEFAULT_STRING_TEMPL_SIZE, oEditOwner.MaxLength), TemplateInfo.DEFAULT_STRING_TEMPL_SIZE));
                     }
