@@ -316,6 +316,8 @@ namespace Tests
             using (Form form = Ui.Holding(field))
             using (var popup = new Form { Size = new Size(200, 150) })
             {
+                // The window manager may still be moving the new form into its frame.
+                Ui.Settle();
                 Rectangle onScreen = form.RectangleToScreen(field.Bounds);
                 field.SetOrigin(popup);
                 Assert.Equal(new Point(onScreen.Left, onScreen.Bottom), popup.Location);
