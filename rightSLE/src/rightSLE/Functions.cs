@@ -422,15 +422,15 @@ namespace rightSLE
 				nSource = 1;
 				for(nPlace = 1;nPlace <= nMaskLength;nPlace++)
 				{
-					cChar = VulcanRTFuncs.Functions.SubStr(new Vulcan.__Usual[] {cMask, nPlace, 1u});
+					cChar = VulcanRTFuncs.Functions.SubStr(cMask, nPlace, 1u);
 					if (cChar == "!")
 					{
-						cRet = cRet + VulcanRTFuncs.Functions.SubStr(new Vulcan.__Usual[] {c, nSource, 1u}).ToUpper();
+						cRet = cRet + VulcanRTFuncs.Functions.SubStr(c, nSource, 1u).ToUpper();
 						nSource++;
 					}
 					else if (VulcanRTFuncs.Functions.InStr(cChar,"ANX9#"))
 					{
-						cRet = cRet + VulcanRTFuncs.Functions.SubStr(new Vulcan.__Usual[] {c, nSource, 1u});
+						cRet = cRet + VulcanRTFuncs.Functions.SubStr(c, nSource, 1u);
 						nSource++;
 					}
 					else

@@ -48,7 +48,7 @@ namespace solvoVia
 			{
 				// With a picture, the formatted text is turned back into a plain number before
 				// display.
-				cString = VulcanRTFuncs.Functions.Str(new Vulcan.__Usual[] {VulcanRTFuncs.Functions.Unformat(this.Text, oEditString.Picture, "N")});
+				cString = VulcanRTFuncs.Functions.Str(VulcanRTFuncs.Functions.Unformat(this.Text, oEditString.Picture, "N"));
 			}
 			else
 			{
