@@ -211,11 +211,10 @@ namespace rightSLE
 			return oResult;
 		}
 		/// <summary>
-		/// Despite the parameter name, cMethodName is a type name; the first exported type whose
-		/// simple name matches, ignoring case, in any loaded assembly is created with its
-		/// parameterless constructor.
+		/// The first exported type whose simple name matches cClassName, ignoring case, in any
+		/// loaded assembly is created with its parameterless constructor.
 		/// </summary>
-		public static object CreateClass(string cMethodName)
+		public static object CreateClass(string cClassName)
 		{
 			Type oFound = null;
 			object oClass = null;
@@ -236,7 +235,7 @@ namespace rightSLE
 						{
 							for(nTypelist=0;nTypelist<=oTypeList.Length-1;nTypelist++)
 							{
-								if (string.Compare(cMethodName,oTypeList[nTypelist].Name,StringComparison.OrdinalIgnoreCase) == 0)
+								if (string.Compare(cClassName,oTypeList[nTypelist].Name,StringComparison.OrdinalIgnoreCase) == 0)
 								{
 									oFound = oTypeList[nTypelist];
 									// Pushing both loop counters past their limits stops both

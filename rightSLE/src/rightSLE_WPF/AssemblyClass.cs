@@ -137,7 +137,7 @@ namespace rightSLE_WPF
             return lFound;
         }
 
-        public static object CreateClass(string cMethodName)
+        public static object CreateClass(string cClassName)
         {
             Type oFoundType = null;
             object oResult;
@@ -152,9 +152,8 @@ namespace rightSLE_WPF
                     Type[] aTypes = aAssemblies[i].GetExportedTypes();
                     for (int j = 0; j < aTypes.Length; j++)
                     {
-                        // Only the simple type name is compared, ignoring namespace and case; the
-                        // name passed in is a class name even though the parameter says method.
-                        if (string.Compare(cMethodName, aTypes[j].Name, StringComparison.OrdinalIgnoreCase) == 0)
+                        // Only the simple type name is compared, ignoring namespace and case.
+                        if (string.Compare(cClassName, aTypes[j].Name, StringComparison.OrdinalIgnoreCase) == 0)
                         {
                             oFoundType = aTypes[j];
                             break;
